@@ -1,0 +1,74 @@
+using UnityEngine;
+
+// Token: 0x02000040 RID: 64
+public class ActivateTrigger : MonoBehaviour
+{
+	// Token: 0x060001D5 RID: 469 RVA: 0x35B69C File Offset: 0x35B69C
+	private void Start()
+	{
+		LockedPosition component = base.GetComponent<LockedPosition>();
+		ItemSave component2 = base.GetComponent<ItemSave>();
+		// A non-tutorial card starts hidden unless the slot is already unlocked.
+		bool flag = !this.IsTutor && this.Card != null && !component.IsUnock;
+		if (flag)
+		{
+			this.Card.SetActive(false);
+		}
+		// Missing PlayerPrefs keys read as 0, so a fresh save hides the tutorial card (0 >= 0).
+		bool flag2 = this.IsTutor && this.Card != null && PlayerPrefs.GetInt("Tutor") >= PlayerPrefs.GetInt("Zone");
+		if (flag2)
+		{
+			this.Card.SetActive(false);
+		}
+		bool isUnock = component.IsUnock;
+		if (isUnock)
+		{
+			// An unlocked slot is restored and marked busy at startup.
+			component.IsUnlock();
+			component2.Busy();
+		}
+	}
+
+	// Token: 0x060001D6 RID: 470 RVA: 0x35B72C File Offset: 0x35B72C
+	private void OnTriggerEnter(Collider other)
+	{
+		// Only the player toggles the card. A null Card is skipped.
+		bool flag = other.GetComponent<Guest>() != null;
+		if (flag)
+		{
+			bool isPlayer = other.GetComponent<Guest>().IsPlayer;
+			if (isPlayer)
+			{
+				bool flag2 = this.Card != null;
+				if (flag2)
+				{
+					this.Card.SetActive(true);
+				}
+			}
+		}
+	}
+
+	// Token: 0x060001D7 RID: 471 RVA: 0x35B7E0 File Offset: 0x35B7E0
+	private void OnTriggerExit(Collider other)
+	{
+		bool flag = other.GetComponent<Guest>() != null;
+		if (flag)
+		{
+			bool isPlayer = other.GetComponent<Guest>().IsPlayer;
+			if (isPlayer)
+			{
+				bool flag2 = this.Card != null;
+				if (flag2)
+				{
+					this.Card.SetActive(false);
+				}
+			}
+		}
+	}
+
+	// Token: 0x040000C3 RID: 195
+	private GameObject Card;
+
+	// Token: 0x040000C4 RID: 196
+	public bool IsTutor;
+}

@@ -1,0 +1,89 @@
+using System;
+using System.Threading.Tasks;
+using DG.Tweening;
+using UnityEngine;
+
+// Token: 0x02000043 RID: 67
+public class AnimBuy : MonoBehaviour
+{
+	// Token: 0x060001DF RID: 479 RVA: 0x35C040 File Offset: 0x35C040
+	private void Start()
+	{
+		this._buyPlacement = base.GetComponent<BuyPlacement>();
+	}
+
+	// Token: 0x060001E0 RID: 480 RVA: 0x35C0A8 File Offset: 0x35C0A8
+	private async void OnTriggerStay(Collider other)
+	{
+		// Only the player starts a coin flight. Other guests entering the trigger are ignored.
+		bool flag = !other.GetComponent<Guest>().IsPlayer;
+		if (!flag)
+		{
+			bool flag2 = !this._isTrig;
+			if (flag2)
+			{
+				// The flag is set before the first await, so repeated stay callbacks spawn nothing
+				// until OnTriggerExit clears it. The result is one coin per visit.
+				this._isTrig = true;
+				GameObject g;
+				// This checks _delta before the increment below. When it is 200, 401, 602 and so
+				// on, the coin spawns 3 units above this point. Otherwise it spawns at the camera.
+				bool flag3 = !(this._delta % 201 == 200);
+				if (flag3)
+				{
+					g = UnityEngine.Object.Instantiate<GameObject>(this.moneyPrefab, Camera.main.transform.position, this.moneyPrefab.transform.rotation);
+				}
+				else
+				{
+					g = UnityEngine.Object.Instantiate<GameObject>(this.moneyPrefab, base.transform.position + new Vector3(0f, 3f, 0f), this.moneyPrefab.transform.rotation);
+				}
+				this._timer = 0;
+				this._timer2 = 0;
+				// The wait is 275 ms when the new _delta is 500, 1500 and so on, and 350 ms
+				// otherwise.
+				bool flag4 = ++this._delta % 1000 == 500;
+				if (flag4)
+				{
+					await Task.Delay(275);
+				}
+				else
+				{
+					await Task.Delay(350);
+				}
+				GameObject b = g;
+				b.transform.DOJump(MonoSingleton<Inventory>.Instance.moneyArrow.transform.position, 5f, 1, 1.25f, false);
+				await Task.Delay(1000);
+				b = null;
+			}
+		}
+	}
+
+	// Token: 0x060001E1 RID: 481 RVA: 0x35C1A8 File Offset: 0x35C1A8
+	private void OnTriggerExit(Collider other)
+	{
+		bool flag = other.GetComponent<Guest>().IsPlayer && this._isTrig;
+		if (flag)
+		{
+			this._isTrig = false;
+		}
+	}
+
+	// Token: 0x040000C9 RID: 201
+	[SerializeField]
+	private GameObject moneyPrefab;
+
+	// Token: 0x040000CA RID: 202
+	private int _delta;
+
+	// Token: 0x040000CB RID: 203
+	private int _timer;
+
+	// Token: 0x040000CC RID: 204
+	private int _timer2;
+
+	// Token: 0x040000CD RID: 205
+	private bool _isTrig;
+
+	// Token: 0x040000CE RID: 206
+	private BuyPlacement _buyPlacement;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Chair : MonoBehaviour
+{
+	/// <summary>
+	/// This is a serialized bool, so every new Chair component starts with busy false.
+	/// </summary>
+	public bool busy;
+
+	public Transform pivotForSit;
+}

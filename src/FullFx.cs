@@ -1,0 +1,13 @@
+using _Core.Scripts.UI;
+using DG.Tweening;
+using UnityEngine;
+
+public class FullFx : MonoBehaviour
+{
+    /// <summary>
+    /// Effect object exposed read-only to other scripts.
+    /// </summary>
+    [SerializeField] private GameObject fullFxObject;
+
+    public GameObject FullFxObject => fullFxObject;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Item : MonoBehaviour
+{
+	/// <summary>
+	/// Unity defaults this bool to false on every newly added Item.
+	/// </summary>
+	public bool busy;
+}

@@ -1,0 +1,49 @@
+using _Core.Scripts.UI;
+using DG.Tweening;
+using TMPro;
+using UnityEngine;
+
+public class MoneyUIFX : MonoBehaviour
+{
+    [SerializeField]
+    private TextMeshProUGUI textMeshProUGUI;
+
+    [SerializeField]
+    private GameObject panel;
+    private MoneyConverter _moneyConverter;
+    private Vector3 _vector3;
+    
+    
+    private void Awake()
+    {
+        _moneyConverter = MoneyConverter.Instance;
+        _vector3 = transform.localPosition;
+    }
+
+    /// <summary>
+    /// Restores the start position each call, so repeated pop-ups begin at the same spot instead of
+    /// stacking 3 units higher.
+    /// </summary>
+    public void ShowMoney(int countmoney)
+    {
+        transform.localPosition = _vector3;
+        textMeshProUGUI.text = "+" + countmoney;
+        panel.SetActive(true);
+        OnMoneyEarn();
+        _moneyConverter.SetMoneyAnim(countmoney);
+    }
+
+    /// <summary>
+    /// Rises 3 local units in 0.25 s while scaling up in 0.15 s, holds 1 s, then shrinks to zero;
+    /// the object stays active for reuse.
+    /// </summary>
+    private async void OnMoneyEarn()
+    {
+        var pos = transform.localPosition;
+        var seg = DOTween.Sequence();
+        seg.Append(transform.DOLocalMoveY(pos.y + 3f, 0.25f))
+            .Join(transform.DOScale(Vector3.one, 0.15f))
+            .AppendInterval(1)
+            .Append(transform.DOScale(Vector3.zero, 0.2f));
+    }
+}

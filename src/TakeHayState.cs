@@ -1,0 +1,23 @@
+using _Core.Scripts.StateMachine;
+using DG.Tweening;
+using System.Collections.Generic;
+using Core.Data;
+using UnityEngine;
+
+/// <summary>
+/// Hay-taking state whose hooks do nothing; _items is kept for reference.
+/// </summary>
+public class TakeHayState : State
+{
+    public List<Transform> _items;
+    public override void StartState(PointRoom pointRoom)
+    {
+        
+    }
+    public override void EndState(PointRoom pointRoom)
+    { }
+    public override void PutState(PointRoom pointRoom)
+    {
+        
+    }
+}

@@ -1,0 +1,19 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class TriggerAnimation : MonoBehaviour
+{
+    [SerializeField] private float maxScale;
+    [SerializeField] private float maxScaleTime;
+    [SerializeField] private float endScaleTime;
+
+    private void OnEnable()
+    {
+        // Reset first so each re-enable pops from normal size, even after an interrupted tween.
+        transform.localScale = Vector3.one;
+        transform.DOScale(maxScale, maxScaleTime).OnComplete(() =>
+        {
+            transform.DOScale(Vector3.one, endScaleTime);
+        });
+    }
+}

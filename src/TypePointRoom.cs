@@ -1,0 +1,20 @@
+/// <summary>
+/// Unity serializes enums as ints, so inserting or reordering members remaps saved values.
+/// </summary>
+public enum TypePointRoom
+{
+	SpaceCashRegister,
+	SpaceFoots,
+	SpaceFootsReception,
+	SpaceFootsReceptionToSticks,
+	SpaceFootsReceptionToGolf,
+	SpaceGolfReceptionToGame,
+	SpaceGolfSticks,
+	SpaceGolfSticksReception,
+	SpaceGolfField,
+	SpaceGolfGameField,
+	SpaceBin,
+	BuyPlaysment,
+	StartGameGolf,
+	Upgrade
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[CreateAssetMenu]
+public class UpgradeClothConfig : ScriptableObject
+{
+	/// <summary>
+	/// Prices here are whole numbers, and the Inspector sets their count and order.
+	/// </summary>
+	public int[] priceUpgradeCloth;
+}

@@ -1,0 +1,96 @@
+using _Core.Scripts.UI;
+using UnityEngine;
+
+public class UpgradeSetting : MonoBehaviour
+{
+    public static UpgradeSetting Instance;
+
+    
+    public UpgradeConfig upgradeConfig;
+    public int LevelSpeed;
+    public int LevelMaxSticks;
+    public int LevelMoneyForEnter;
+    public int LevelMoneyForCloth;
+
+    private float _speed;
+    private int _maxSticks;
+    private int _moneyForEnter;
+    private int _moneyForCloth;
+    
+    private void Awake()
+    {
+        Instance = this;
+    }
+
+    public void UpdateValue()
+    {
+        _speed = GetSetting(0).figure;
+        _maxSticks = (int)GetSetting(1).figure;
+        _moneyForEnter = (int)GetSetting(2).figure;
+
+        if (_moneyForCloth >= 0)
+        {
+            _moneyForCloth = (int)GetSetting(3).figure;
+        }
+    }
+
+    public void Upgrade(int index)
+    {
+        switch (index)
+        {
+            case 0:
+                LevelSpeed++;
+                break;
+            case 1:
+                LevelMaxSticks++;
+                break;
+            case 2:
+                LevelMoneyForEnter++;
+                break;
+        }
+        UpdateValue();
+    }
+
+    public UpgradeItem GetSetting(int index, int startIndex = 0)
+    {
+        GetLevel(index);
+
+        // Null marks an upgrade unavailable: speed at level 0, sticks at 4, cloth at 20.
+        if (index == 0 && LevelSpeed==0)
+        {
+            return null;
+        }
+        if (index == 1 && LevelMaxSticks==4)
+        {
+            return null;
+        }
+        if (index == 3 && LevelMoneyForCloth==20)
+        {
+            return null;
+        }
+      
+        
+        
+        // Index is the sum of all four levels minus 5; e.g. levels 1, 4, 2, 0 give item 2.
+        UpgradeItem item = upgradeConfig.upgradeItems[LevelSpeed + LevelMaxSticks - 4 + LevelMoneyForEnter + 1 - 2 + LevelMoneyForCloth];
+        if (startIndex == index)
+        {
+            return item;
+        }
+        // Returns only once startIndex equals index; the item does not depend on startIndex, so
+        // its nextUpgradeIndex must equal index or the call repeats.
+        return GetSetting(index,item.nextUpgradeIndex);
+    }
+
+    public int GetLevel(int index)
+    {
+        return index switch
+        {
+            0 => LevelSpeed,
+            1 => LevelMaxSticks,
+            2 => LevelMoneyForEnter,
+            3 => LevelMoneyForCloth,
+            _ => 0
+        };
+    }
+}
