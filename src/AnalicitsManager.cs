@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Facebook.Unity;
 using UnityEngine;
 
 // Token: 0x02000041 RID: 65

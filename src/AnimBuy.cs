@@ -1,4 +1,3 @@
-using System;
 using System.Threading.Tasks;
 using DG.Tweening;
 using UnityEngine;
@@ -51,7 +50,7 @@ public class AnimBuy : MonoBehaviour
 					await Task.Delay(350);
 				}
 				GameObject b = g;
-				b.transform.DOJump(MonoSingleton<Inventory>.Instance.moneyArrow.transform.position, 5f, 1, 1.25f, false);
+				b.transform.DOJump(Singletone<Inventory>.Instance.moneyArrow.transform.position, 5f, 1, 1.25f, false);
 				await Task.Delay(1000);
 				b = null;
 			}

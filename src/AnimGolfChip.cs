@@ -1,4 +1,3 @@
-using System;
 using Dreamteck.Splines;
 using UnityEngine;
 

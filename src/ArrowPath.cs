@@ -1,5 +1,4 @@
 using _Core.Scripts;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
 

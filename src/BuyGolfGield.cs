@@ -1,8 +1,4 @@
-using _Core.Scripts.UI;
-using DG.Tweening;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Holds a price only; Buy has no effect yet.

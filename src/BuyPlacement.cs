@@ -1,10 +1,6 @@
-using System;
 using System.Collections;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using _Core.Scripts.UI;
-using DG.Tweening;
-using Lean.Touch;
 using TMPro;
 using UnityEngine;
 
@@ -52,6 +48,7 @@ public class BuyPlacement : MonoBehaviour
     private void Start()
     {
         indexPlace += 1;
+        SetTextPrice();
     }
 
     /// <summary>
@@ -77,7 +74,7 @@ public class BuyPlacement : MonoBehaviour
     /// </summary>
     private IEnumerator BuyPlaysment()
     {
-        if (GameController.Instance.dataPlayer.Money > 0
+        if (SaveSystem.Instance.saveProgress.money > 0
             && _nextPlacementForActive.GetComponent<BuyPlacement>().isTutor == false
             && _nextPlacementForActive.activeInHierarchy)
         {
@@ -88,7 +85,7 @@ public class BuyPlacement : MonoBehaviour
             // stops the loop early.
             while (_localPrice < _startPrice)
             {
-                if (GameController.Instance.dataPlayer.Money <= 0)
+                if (SaveSystem.Instance.saveProgress.money <= 0)
                     break;
                 yield return new WaitForSeconds(0.05f);
                 if (_moneyConverter != null)
@@ -113,6 +110,7 @@ public class BuyPlacement : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            StartCoroutine(nameof(BuyPlaysment));
             if (isTutor == false)
             {
                 // The walk dialog is skipped when seven or fewer units remain on a spot priced
@@ -150,6 +148,7 @@ public class BuyPlacement : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            StopCoroutine(nameof(BuyPlaysment));
             isWasActive = true;
             if (isTutor == false)
             {

@@ -8,4 +8,8 @@ public class Chair : MonoBehaviour
 	public bool busy;
 
 	public Transform pivotForSit;
+
+	public GameObject StickPos;
+
+	public Animator animator;
 }

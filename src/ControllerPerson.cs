@@ -1,15 +1,29 @@
-using DG.Tweening;
+using Dreamteck.Splines;
 using UnityEngine;
+using UnityEngine.AI;
 
 public class ControllerPerson : MonoBehaviour
 {
     [HideInInspector] public float moveSpeed;
     public bool stop { get; set; }
 
-    [SerializeField] private Animator animator;
+    public Animator animator;
     private CharacterController controller;
     public FloatingJoystick _fixedJoystick;
     [HideInInspector] public Vector3 moveDirection;
+    public Transform UI;
+    public NavMeshAgent _navMeshAgent;
+    public SplineComputer _splineComputer;
+    public Element element;
+    public int counter;
+
+    [System.Serializable]
+    public class Element
+    {
+        public SplineComputer splineComputer;
+        public NavMeshAgent navMeshAgent;
+        public float position;
+    }
 
     void Start()
     {
@@ -40,5 +54,20 @@ public class ControllerPerson : MonoBehaviour
 
     public void SetSpeed()
     {
+    }
+
+    /// <summary>
+    /// Puts this person on the spline at the index with its counter; a guest starts walking it.
+    /// </summary>
+    public void SetComputerSpline(SplineComputer splineComputer, int index, Element element, bool startWalk, int counter)
+    {
+        _splineComputer = splineComputer;
+        this.element = element;
+        element.position = index;
+        this.counter = counter;
+        if (startWalk)
+        {
+            GetComponent<Guest>().StartLoadPos();
+        }
     }
 }

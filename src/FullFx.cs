@@ -1,5 +1,3 @@
-using _Core.Scripts.UI;
-using DG.Tweening;
 using UnityEngine;
 
 public class FullFx : MonoBehaviour

@@ -11,4 +11,15 @@ public class GameLevelProperty : ScriptableObject
 	public int capacityEveryField;
 
 	public int respawnLawnEveryGame;
+
+	public int[] stickMangersPrices;
+
+	public LevelData LevelDatum()
+	{
+		return new LevelData
+		{
+			_stickMangersPrices = stickMangersPrices,
+			_spacePrices = pricesField
+		};
+	}
 }

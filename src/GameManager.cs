@@ -1,12 +1,6 @@
-using System;
 using System.Collections.Generic;
-using Cinemachine;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.SceneManagement;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 public class GameManager : MonoBehaviour
 {
@@ -85,6 +79,35 @@ public class GameManager : MonoBehaviour
 	public AnalicitsManager analicitsManager;
 	public SpaceFieldQueue _SpaceFieldQueue;
 
+	public enum GameplayEnum
+	{
+		Farm
+	}
+
+	public enum GameplayState
+	{
+		PlaceHay,
+		UpWorkerCell,
+		TakeHay,
+		GameReady
+	}
+
+	public GameplayEnum TypeGameplay;
+
+	public GameplayState stateGamePlay;
+
+	public string PlayerMoneySpawnTag;
+
+	public PlatformStorage platformStorage;
+
+	public PlayerController playerController;
+
+	public ScoreSystem scoreSystem;
+
+	public int stickNumber;
+
+	public List<PlayerControl> _Players;
+
 	/// <summary>
 	/// Capacity limit compared against CurGuest.
 	/// </summary>
@@ -114,6 +137,7 @@ public class GameManager : MonoBehaviour
 
 	private void Awake()
 	{
+		Instance = this;
 	}
 
 	/// <summary>

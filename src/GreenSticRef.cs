@@ -9,4 +9,8 @@ using UnityEngine;
 public class GreenSticRef
 {
 	public List<GameObject> _formObjects;
+
+	public GameObject gameObject;
+
+	public Renderer meshRenderer;
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -6,7 +5,6 @@ using DG.Tweening;
 using Dreamteck.Splines;
 using UnityEngine;
 using UnityEngine.AI;
-using Random = UnityEngine.Random;
 
 public partial class Guest : MonoBehaviour
 {
@@ -24,9 +22,9 @@ public partial class Guest : MonoBehaviour
 
     public float percentOneQueue;
 
-    private NavMeshAgent _navMeshAgent;
+    public NavMeshAgent _navMeshAgent;
 
-    private Animator _animator;
+    public Animator _animator;
 
     private GuestMoveToPath _guestMoveToPath;
 
@@ -76,6 +74,46 @@ public partial class Guest : MonoBehaviour
     private int _indexEnd;
     private bool isEndGame;
 
+    public static List<Guest> guests = new List<Guest>();
+    public static Transform pos;
+    public GameObject ball;
+    public bool IsPlayer;
+    public Item _currentItem;
+    public SystemCashier _currentSystemCashier;
+    public SystemShelf _currentSystemShelf;
+    public GuestState _guestState;
+    public bool _isWorker;
+    public bool IsHasHat;
+    public GameObject hat;
+    public SkinnedMeshRenderer bodyMesh;
+    public GameObject[] bodyMeshTiers;
+
+    private void Awake()
+    {
+        guests.Add(this);
+    }
+
+    private void OnDestroy()
+    {
+        guests.Remove(this);
+    }
+
+    /// <summary>
+    /// Sends the guest to the first free cloth place of its room and turns it there on arrival.
+    /// </summary>
+    public void FindClothSpace(Transform guest)
+    {
+        foreach (var space in _pointRoom._spaceforQueue)
+        {
+            if (space.childCount == 0)
+            {
+                _navMeshAgent.SetDestination(space.position);
+                _rotateOnclothspace = true;
+                break;
+            }
+        }
+    }
+
     private void Start()
     {
         _navMeshAgent = GetComponent<NavMeshAgent>();
@@ -113,7 +151,7 @@ public partial class Guest : MonoBehaviour
             _navMeshAgent.SetDestination(splineComputer.EvaluatePosition(_progressOnspline));
             // Queue slots are handed out only outside a game; once the game starts the guest stops
             // claiming indices.
-            if (systemGameGolf.GetGame() == false)
+            if (systemGameGolf._isActiveGame == false)
                 UpdateIndex();
             else
                 _isGame = true;

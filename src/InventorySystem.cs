@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Core.GeneralData;
 using UnityEngine;
 
 public class InventorySystem : MonoBehaviour
@@ -17,6 +19,7 @@ public class InventorySystem : MonoBehaviour
     [SerializeField]
     private Transform _row2;
     public Transform _rowForHay;
+    public List<InventoryResourceItem> inventoryResourceItems;
 
     public SpaceForItem GetPosItem()
     {

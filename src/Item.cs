@@ -6,4 +6,8 @@ public class Item : MonoBehaviour
 	/// Unity defaults this bool to false on every newly added Item.
 	/// </summary>
 	public bool busy;
+
+	public NameData NameData;
+
+	public bool IsDrag;
 }

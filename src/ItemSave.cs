@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 // Token: 0x0200003F RID: 63
@@ -20,7 +19,7 @@ public partial class ItemSave : MonoBehaviour
 			if (this._pointRoom.ZoneUnlock[this._pointRoom.ID])
 			{
 				// The prefab is chosen by this slot's sibling index.
-				this._pointRoom.EssenceObject = UnityEngine.Object.Instantiate<GameObject>(MonoSingleton<ParkEssencePriceSystem>.Instance.AddObjects[base.transform.GetSiblingIndex()], base.transform);
+				this._pointRoom.EssenceObject = UnityEngine.Object.Instantiate<GameObject>(Singletone<ParkEssencePriceSystem>.Instance.AddObjects[base.transform.GetSiblingIndex()], base.transform);
 				this._pointRoom.EssenceObject.transform.localPosition = new Vector3(0f, 10f, 0f);
 				base.transform.GetChild(0).gameObject.SetActive(true);
 				this.Busy();
@@ -31,4 +30,11 @@ public partial class ItemSave : MonoBehaviour
 	// Token: 0x040000C2 RID: 194
 	[SerializeField]
 	private PointRoom _pointRoom;
+
+	public bool busy;
+
+	public void Busy()
+	{
+		this.busy = true;
+	}
 }

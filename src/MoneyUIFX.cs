@@ -1,9 +1,11 @@
+using System;
 using _Core.Scripts.UI;
+using Core.GeneralData;
 using DG.Tweening;
 using TMPro;
 using UnityEngine;
 
-public class MoneyUIFX : MonoBehaviour
+public class MoneyUIFX : MonoBehaviour, IDisposable
 {
     [SerializeField]
     private TextMeshProUGUI textMeshProUGUI;
@@ -12,6 +14,20 @@ public class MoneyUIFX : MonoBehaviour
     private GameObject panel;
     private MoneyConverter _moneyConverter;
     private Vector3 _vector3;
+    private readonly int _countMoney;
+
+    /// <summary>
+    /// A reward of countMoney taken from res; it is paid when the reward is disposed.
+    /// </summary>
+    public MoneyUIFX(Camera camera, int size, int countMoney, Transform res, RewardType type)
+    {
+        _countMoney = countMoney;
+    }
+
+    public void Dispose()
+    {
+        SaveSystem.Instance.ChangeMoney(_countMoney);
+    }
     
     
     private void Awake()

@@ -1,18 +1,12 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using _Core.Scripts.Data;
-using _Core.Scripts.Messages;
 using _Core.Scripts.StateMachine;
 using _Core.Scripts.UI;
 using _Core.Sounds;
 using DG.Tweening;
-using Dreamteck.Splines;
-using Ilumisoft.VisualStateMachine;
-using InventorySystem;
 using Managers;
 using TMPro;
-using Unity.VisualScripting;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -79,6 +73,82 @@ public class PointRoom : MonoBehaviour
     private int _everySticmanToClothPlace;
 
     public bool activeTrigger;
+
+    public GameObject EssenceObject;
+    public int ID;
+    public bool[] ZoneUnlock;
+
+    public GameObject _foot;
+    public GameObject _battery;
+    public Transform _case;
+    public Transform _cam;
+    public Transform _batteryGameObject;
+    public BatteryForInventory _batteryForInventory;
+    public List<SpaceForItem> _images;
+    public List<SpaceForItem> _items;
+    public string _stopTutorText;
+    public bool batteryUse;
+    public bool batteryCaseUse;
+    [SerializeField] private GameObject _tutorText;
+    [SerializeField] private List<GameObject> _otherGroups;
+
+    public GameObject _shelf;
+    public List<SpaceForItem> _poolItems;
+    public List<GameObject> _arrows;
+    public GameObject _parentOneArmchair;
+    public Transform[] _destinationGolfSticks;
+    public int _countGolfSticks;
+    public Transform _songDestinationGolFItems;
+    [SerializeField] private Animator _animator;
+
+    public Transform triggerLapCase;
+    public ValuePlace _valuePlace;
+
+    /// <summary>
+    /// Taking has begun: the hint to go to the next point is put away.
+    /// </summary>
+    public void OnTakeGoOff()
+    {
+        tutorNext.SetActive(false);
+    }
+
+    public void OnTutorText()
+    {
+        _tutorText.SetActive(true);
+    }
+
+    public void OffTutorText()
+    {
+        _tutorText.SetActive(false);
+    }
+
+    public void OtherGroups(bool state)
+    {
+        _otherGroups.ForEach(x => x.SetActive(state));
+    }
+
+    /// <summary>
+    /// Puts every pooled item spot back on its place.
+    /// </summary>
+    public void TeleportForSpaceForItem()
+    {
+        _poolItems.ForEach(x => x.transform.localPosition = Vector3.zero);
+    }
+
+    public void OnTakeIdle(bool state)
+    {
+        _animator.SetBool("OnTakeIdle", state);
+    }
+
+    /// <summary>
+    /// Flies the command item's image from the start point to the destination, then hides it.
+    /// </summary>
+    public void MoveItemIE(Transform destination, ComandItem comandItem, GameObject image, Vector3 start)
+    {
+        image.transform.position = start;
+        image.transform.SetParent(destination);
+        image.transform.DOLocalMove(Vector3.zero, 0.3f).OnComplete(() => image.SetActive(false));
+    }
     
 
     private void Start()
@@ -341,13 +411,13 @@ public class PointRoom : MonoBehaviour
         };
 
         // Charging needs the full amount; otherwise nothing happens and progress stays off.
-        if (_gameManager._playerControl.Model.Money < money)
+        if (SaveSystem.Instance.saveProgress.money < money)
         {
             return;
         }
 
         // Money is spent through a negative update before the gold effect is spawned.
-        E.OnUpdateMoney?.Invoke(-money);
+        SaveSystem.Instance.ChangeMoney(-money);
         if (typePointRoom == TypePointRoom.BossTable)
         {
             // Finds the StickmanIndex under the parent's parent whose name matches _parentObject;

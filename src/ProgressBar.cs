@@ -1,8 +1,3 @@
-using System.Runtime.CompilerServices;
-using _Core.Scripts.Data;
-using DG.Tweening;
-using Ilumisoft.VisualStateMachine;
-using TMPro;
 using UnityEngine;
 
 public class ProgressBar : MonoBehaviour

@@ -8,4 +8,6 @@ public class Ref : MonoBehaviour
 	public GameObject activeObject;
 
 	public GameObject disabledObject;
+
+	public GameObject[] placementForActive;
 }

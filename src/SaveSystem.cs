@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Threading.Tasks;
-using System;
 using UnityEngine.Events;
 
 /// <summary>
@@ -11,6 +10,8 @@ public class SaveSystem : MonoBehaviour
     public static SaveSystem Instance;
 
     public SaveProgress saveProgress;
+
+    public event UnityAction changedMoney;
 
     private void Awake()
     {
@@ -28,11 +29,12 @@ public class SaveSystem : MonoBehaviour
     /// </summary>
     public void ChangeMoney(int count)
     {
-        saveProgress.Money += count;
+        saveProgress.money += count;
         AudioManager.Instance.PlayAudio(AudioManager.EnumAudio.CoinsPoint);
-        UI_Manager.Instance.textMoney.text = saveProgress.Money.ToString();
-        UI_Manager.Instance.AnimMoneyEffect();
-        SaveGame.Save("SaveDataMoney",saveProgress.Money);
+        UiManager.Instance.SetTextMoney();
+        UiManager.Instance.AnimMoneyEffect();
+        SaveGame.Save("SaveDataMoney",saveProgress.money);
+        changedMoney?.Invoke();
     }
 
     /// <summary>
@@ -42,7 +44,7 @@ public class SaveSystem : MonoBehaviour
     public bool CanBuy(int price)
     {
       
-        if (price <= saveProgress.Money)
+        if (price <= saveProgress.money)
         {
             ChangeMoney(-price);
             return true;

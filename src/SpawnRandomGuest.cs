@@ -1,9 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
-using Debug = UnityEngine.Debug;
 using Random = UnityEngine.Random;
 
 
@@ -153,10 +150,4 @@ public class SpawnRandomGuest : MonoBehaviour
     {
         golfSticks.ToList().ForEach(s => s.SetActive(false));
     }
-}
-
-[Serializable]
-public class MatsForGuest
-{
-    public List<Material> materials;
 }

@@ -1,8 +1,6 @@
-using Core.Data;
 using DG.Tweening;
 using Dreamteck.Splines;
 using UnityEngine;
-using UnityEngine.AI;
 
 /// <summary>
 /// Spawns guests one at a time at _spawnPos and puts each on the spline.

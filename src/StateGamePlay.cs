@@ -1,9 +1,6 @@
-using System.Collections.Generic;
 using System.Linq;
 using _Core.Scripts.ScriptObject;
-using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Player-side triggers that switch the game state for hay zones and money zones.
@@ -13,6 +10,7 @@ public class StateGamePlay : MonoBehaviour
     [SerializeField] private GameManager _gameManager;
     [SerializeField] ValueQueueBeforePlace _valueQueueBeforePlace;
     [SerializeField] Animator _animator;
+    [SerializeField] PointInventory pointInventory;
     private void Start()
     {
      

@@ -1,13 +1,6 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using Core.GeneralData;
-using DG.Tweening;
-using Dreamteck.Splines;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.SceneManagement;
-using Random = UnityEngine.Random;
 
 /// <summary>
 /// Drives one mowing round: resets hay and the tool in Start, shrinks grass colliders as the field
@@ -172,6 +165,14 @@ public class SystemCuteGrass : MonoBehaviour
 				num++;
 			}
 		}
+	}
+
+	/// <summary>
+	/// One cut of the grass, as a collider passes a grass trigger.
+	/// </summary>
+	public void SetGrass()
+	{
+		this.CuttFieldStart();
 	}
 
 	public void RemoveTriggerGrass(Transform item)

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using DG.Tweening;
+using Dreamteck.Splines;
 using UI.Camera;
 using UI.Game;
 using UnityEngine;
@@ -92,5 +92,7 @@ public class SystemGameGolf : MonoBehaviour
 	[SerializeField]
 	private PointRoom _pointRoom;
 
-	private bool _isActiveGame;
+	public bool _isActiveGame;
+
+	public SplineComputer splineComputer;
 }

@@ -1,7 +1,5 @@
 using _Core.Scripts.StateMachine;
-using DG.Tweening;
 using System.Collections.Generic;
-using Core.Data;
 using UnityEngine;
 
 /// <summary>

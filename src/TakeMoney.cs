@@ -1,9 +1,6 @@
-using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core.GeneralData;
-using DG.Tweening;
-using Facebook.Unity;
 using UI.Game;
 using UnityEngine;
 

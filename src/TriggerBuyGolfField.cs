@@ -1,7 +1,5 @@
-using Core.Scripts.Models;
 using Core.Scripts.Models.ModelEntities;
 using UnityEngine;
-using Zenject;
 
 public class TriggerBuyGolfField : MonoBehaviour
 {

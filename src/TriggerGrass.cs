@@ -1,13 +1,18 @@
-using Kamgam.PBWind;
+using Core.GeneralData;
 using UnityEngine;
-using UnityEngine.AI;
 
 public class TriggerGrass : MonoBehaviour
 {
     public SystemCuteGrass _systemCuteGrass;
+    public CutType type;
     
     private void Start()
     {
+    }
+
+    public void _StartItem()
+    {
+        gameObject.SetActive(true);
     }
 
     /// <summary>

@@ -16,5 +16,12 @@ public enum TypePointRoom
 	SpaceBin,
 	BuyPlaysment,
 	StartGameGolf,
-	Upgrade
+	Upgrade,
+	Divan,
+	BankManger,
+	ClothPlace,
+	BossTable,
+	GolfFiield,
+	Throne,
+	ExitRoom
 }

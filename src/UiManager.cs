@@ -1,8 +1,6 @@
 using _Core.Scripts.UI;
 using TMPro;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
-using UnityEngine.UI;
 
 public class UiManager : MonoBehaviour
 {
@@ -34,7 +32,12 @@ public class UiManager : MonoBehaviour
     public void SetTextMoney()
     {
         // The money text is formatted through its MoneyConverter, not set directly.
-        _textMoney.GetComponent<MoneyConverter>().SetMoney(MoneyManager.Instance.CountMoney);
+        _textMoney.GetComponent<MoneyConverter>().SetMoney(SaveSystem.Instance.saveProgress.money);
+    }
+
+    public void AnimMoneyEffect()
+    {
+        _textMoney.GetComponent<MoneyConverter>().AddMoney();
     }
 
     public void ActiveUpgradeWindow()

@@ -1,5 +1,4 @@
 using System;
-using _Core.Scripts.UI;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -71,20 +70,20 @@ public class UpgradeButton : MonoBehaviour
         _button.onClick.RemoveListener(Upgrade);
         _button.onClick.AddListener(Upgrade);
 
-        price.text = item.price.ToString();
+        price.text = item.cost.ToString();
         LevelSystem levelSystem = Singletone<LevelSystem>.Instance;
         toProgress.text = levelSystem.Exp.ToString() + "/" + levelSystem.MaxExp;
     }
 
     public void SubscribeToChangedMoney()
     {
-        MoneyManager.Instance.changedMoney += CanUpgrade;
+        SaveSystem.Instance.changedMoney += CanUpgrade;
     }
 
     public void Upgrade()
     {
         // Int32.Parse throws if the label holds anything but an integer.
-        if (MoneyManager.Instance.RemoveMoney(Int32.Parse(price.text)))
+        if (SaveSystem.Instance.CanBuy(Int32.Parse(price.text)))
         {
             UpgradeSetting.Instance.Upgrade(indexUpgrade);
             
@@ -113,6 +112,6 @@ public class UpgradeButton : MonoBehaviour
     public void CanUpgrade()
     {
         // Enabled only when not maxed and the balance covers the price.
-        _button.interactable = !_max && Int32.Parse(price.text) <= MoneyManager.Instance.CountMoney;
+        _button.interactable = !_max && Int32.Parse(price.text) <= SaveSystem.Instance.saveProgress.money;
     }
 }

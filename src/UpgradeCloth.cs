@@ -15,11 +15,12 @@ public class UpgradeCloth : MonoBehaviour
 
     public int levelTier;
     public bool isLastLevel;
+    public bool _isUpgrade;
     private MoneyConverter _moneyConverter;
 
     private void Start()
     {
-        Singletone<PlayerController>.Instance.changedMoney += OnChangeMoney;
+        SaveSystem.Instance.changedMoney += OnChangeMoney;
     }
 
     private void OnChangeMoney()
@@ -28,9 +29,17 @@ public class UpgradeCloth : MonoBehaviour
         var isHasGuestWithHat = Guest.guests.Find(x => !x._isWorker && x.IsHasHat);
         // Needs enough money, not the last level, and either the config level reached or no hatted
         // guest.
-        ButtonUpgrade.interactable = Singletone<PlayerController>.Instance.CountMoney >= _upgradeClothConfig.upgradePrice
+        ButtonUpgrade.interactable = SaveSystem.Instance.saveProgress.money >= _upgradeClothConfig.upgradePrice
                                      && !isLastLevel &&
                                      (Singletone<PlayerController>.Instance.levelSystem.Level >= _upgradeClothConfig.level || isHasGuestWithHat == null);
+    }
+
+    /// <summary>
+    /// The player's money zone opened the upgrade: the button follows the money at once.
+    /// </summary>
+    public void OpenZone()
+    {
+        OnChangeMoney();
     }
 
     public void SetTextCountClothAndMaxCloth(string text)
@@ -43,7 +52,7 @@ public class UpgradeCloth : MonoBehaviour
 
     public void Upgrade()
     {
-        if (Singletone<PlayerController>.Instance.RemoveMoney(_upgradeClothConfig.upgradePrice))
+        if (SaveSystem.Instance.CanBuy(_upgradeClothConfig.upgradePrice))
         {
             // The current tier is hidden before the index advances; past the last tier none is
             // shown.

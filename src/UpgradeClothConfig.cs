@@ -7,4 +7,8 @@ public class UpgradeClothConfig : ScriptableObject
 	/// Prices here are whole numbers, and the Inspector sets their count and order.
 	/// </summary>
 	public int[] priceUpgradeCloth;
+
+	public int upgradePrice;
+
+	public int level;
 }

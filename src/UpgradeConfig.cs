@@ -15,4 +15,9 @@ public class UpgradeConfig : ScriptableObject
 	public List<UpgradeItem> MoneyForEnter;
 
 	public List<UpgradeItem> MoneyForGreenCloth;
+
+	/// <summary>
+	/// Every upgrade step in one list, indexed by the sum of the levels.
+	/// </summary>
+	public List<UpgradeItem> upgradeItems;
 }

@@ -9,4 +9,6 @@ public class UpgradeItem
 	public float valueMultiplier;
 
 	public int cost;
+
+	public int nextUpgradeIndex;
 }

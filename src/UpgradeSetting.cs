@@ -1,4 +1,3 @@
-using _Core.Scripts.UI;
 using UnityEngine;
 
 public class UpgradeSetting : MonoBehaviour
@@ -24,13 +23,13 @@ public class UpgradeSetting : MonoBehaviour
 
     public void UpdateValue()
     {
-        _speed = GetSetting(0).figure;
-        _maxSticks = (int)GetSetting(1).figure;
-        _moneyForEnter = (int)GetSetting(2).figure;
+        _speed = GetSetting(0).valueMultiplier;
+        _maxSticks = (int)GetSetting(1).valueMultiplier;
+        _moneyForEnter = (int)GetSetting(2).valueMultiplier;
 
         if (_moneyForCloth >= 0)
         {
-            _moneyForCloth = (int)GetSetting(3).figure;
+            _moneyForCloth = (int)GetSetting(3).valueMultiplier;
         }
     }
 

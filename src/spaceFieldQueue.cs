@@ -1,6 +1,4 @@
-using Core.Data;
 using UnityEngine;
-using UnityEngine.AI;
 using Random = UnityEngine.Random;
 
 public class SpaceFieldQueue : MonoBehaviour
@@ -13,6 +11,8 @@ public class SpaceFieldQueue : MonoBehaviour
     public PointRoom stickZoneReception;
     public SystemCuteGrass systemCuteGrass;
     public Transform[] bypassPoints;
+    public int IndexTable;
+    public int IndexTable2;
     
     
     public Vector3 GetByPassPos()

@@ -1,8 +1,4 @@
-using _Core.Scripts.UI;
 using UnityEngine;
-using AdvancedInputFieldPlugin;
-using TMPro;
-using UnityEngine.PlayerLoop;
 
 /// <summary>
 /// Empty Start and Update; attaching this component has no effect.

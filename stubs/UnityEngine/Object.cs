@@ -59,7 +59,12 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject, new() => new T { name = typeof(T).Name };
+        public static T CreateInstance<T>() where T : ScriptableObject, new()
+        {
+            var so = new T { name = typeof(T).Name };
+            Scene.InitSerialized(so);
+            return so;
+        }
     }
 
     public class Component : Object
@@ -179,6 +184,7 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
+            Scene.InitSerialized(c);
             components.Add(c);
             if (c is Behaviour b && activeInHierarchy && !IsAsset)
             {

@@ -445,6 +445,50 @@ namespace UnityEngine
             return copy;
         }
 
+        // The engine never leaves a serialized list, array, string or serializable class null.
+        internal static void InitSerialized(object target, int depth = 0)
+        {
+            if (depth > 7)
+            {
+                return;
+            }
+            for (Type t = target.GetType(); t != null && Array.IndexOf(EngineTypes, t) < 0 && t != typeof(object); t = t.BaseType)
+            {
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized;
+                    if (!serialized || f.GetValue(target) != null)
+                    {
+                        continue;
+                    }
+                    Type ft = f.FieldType;
+                    object value = null;
+                    if (ft == typeof(string))
+                    {
+                        value = "";
+                    }
+                    else if (ft.IsArray)
+                    {
+                        value = Array.CreateInstance(ft.GetElementType(), 0);
+                    }
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+                    {
+                        value = Activator.CreateInstance(ft);
+                    }
+                    else if (ft.IsClass && !ft.IsAbstract && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) &&
+                             !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        value = Activator.CreateInstance(ft);
+                        InitSerialized(value, depth + 1);
+                    }
+                    if (value != null)
+                    {
+                        f.SetValue(target, value);
+                    }
+                }
+            }
+        }
+
         private static readonly Type[] EngineTypes = { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
 
         private static void CopyFields(object from, object to, Type type, Dictionary<object, object> map)

@@ -1,8 +1,4 @@
-using _Core.Scripts.StateMachine;
-using DG.Tweening;
-using PT.Garden;
 using UnityEngine;
-using UnityEngine.Events;
 
 namespace _Core.Scripts.QueueCollector
 {

@@ -1,13 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using _Core._Services.Analytics;
-using _Core._Services.Analytics._Models.Events;
 using DG.Tweening;
-using Facebook.Unity;
-using InventorySystem;
-using InventorySystem.BatteryMechanic;
-using Mkey;
 using UnityEngine;
 
 namespace _Core.Scripts.StateMachine
@@ -28,10 +22,14 @@ namespace _Core.Scripts.StateMachine
         public List<SpaceForItem> _items;
         private int _countForRemoveItems;
         private bool _stopPut;
+        [SerializeField] private ControllerTextsInGame _controllerTextsInGame;
+        [SerializeField] private MainGameInfo _mainGameInfo;
+        private ControllerPerson _controllerPerson;
 
         private void Start()
         {
             _animator = GetComponent<Animator>();
+            _controllerPerson = GetComponent<ControllerPerson>();
 
             // The foot object stays hidden until Take has moved every item and waited 1.5 seconds.
             _pointRoom._foot.SetActive(false);
@@ -115,7 +113,7 @@ namespace _Core.Scripts.StateMachine
                 // again once the move has finished.
                 if (_items[i]._typeStick == ItemsType.Case)
                 {
-                    _controllerPerson._animator.SetBool("StopPut", true);
+                    _controllerPerson.animator.SetBool("StopPut", true);
 
                     _stopPut = true;
                 }
@@ -170,7 +168,7 @@ namespace _Core.Scripts.StateMachine
                 {
                     _pointRoom.batteryCaseUse = true;
                     _items[i]._image.gameObject.SetActive(false);
-                    _controllerPerson._animator.SetBool("StopPut", false);
+                    _controllerPerson.animator.SetBool("StopPut", false);
                 }
             }
         }

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Mkey;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -31,6 +30,10 @@ namespace _Core.Scripts.StateMachine
 
         private MaxFx _maxFx;
         private ControllerPerson _controllerPerson;
+        [SerializeField] private MainGameInfo _mainGameInfo;
+        public List<UnityAction> actionOnDisable = new List<UnityAction>();
+        public CartAnimator cartAnimator;
+        public PlayerStateMachine StateMachine;
 
         private bool _wasTutorText;
         private int _countForRemoveItems;
@@ -50,6 +53,11 @@ namespace _Core.Scripts.StateMachine
             _items = _pointRoom._shelf.GetComponentsInChildren<SpaceForItem>().ToList();
             
             startTriggerInviteGuest.SetActive(false);
+        }
+
+        private void OnDisable()
+        {
+            actionOnDisable.ForEach(x => x());
         }
 
         private IEnumerator Take()

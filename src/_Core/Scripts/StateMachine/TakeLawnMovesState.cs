@@ -1,11 +1,6 @@
 namespace _Core.Scripts.StateMachine
 {
     using System.Collections.Generic;
-    using _Core.Scripts.ResourceSystem;
-    using _Core.Scripts.SDK;
-    using _Core.Scripts.UI;
-    using DG.Tweening;
-    using JG;
     using PT.Garden;
     using UnityEngine;
     using UnityEngine.Events;

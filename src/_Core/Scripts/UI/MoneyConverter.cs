@@ -1,11 +1,25 @@
 namespace _Core.Scripts.UI
 {
     using _Core.Scripts.UI.Screens;
+    using DG.Tweening;
     using TMPro;
     using UnityEngine;
 
     public class MoneyConverter : MonoBehaviour
     {
+        public static MoneyConverter Instance;
+
+        /// <summary>
+        /// Written after the number, as in "5/10" with "/10".
+        /// </summary>
+        public string divideText;
+        private int _money;
+
+        private void Awake()
+        {
+            Instance = this;
+        }
+
         private void Start()
         {
             ResourceOutput[] resourceOutputs = gameObject.GetComponentsInChildren<ResourceOutput>();
@@ -41,6 +55,39 @@ namespace _Core.Scripts.UI
             else if (value <= 999_999_999_999.9f) decimals = 8F;
 
             return money.ToString("F" + decimals);
+        }
+
+        public void SetMoney(int money)
+        {
+            _money = money;
+            GetComponent<TMP_Text>().text = MoneyConvertVoid(money) + divideText;
+        }
+
+        /// <summary>
+        /// Adds count to the shown sum with a pop of the text.
+        /// </summary>
+        public void SetMoneyAnim(int count)
+        {
+            SetMoney(_money + count);
+            AddMoney();
+        }
+
+        /// <summary>
+        /// The pop of the text that marks money coming in.
+        /// </summary>
+        public void AddMoney()
+        {
+            transform.DOKill();
+            transform.localScale = Vector3.one;
+            transform.DOScale(1.2f, 0.1f).OnComplete(() => transform.DOScale(1f, 0.1f));
+        }
+
+        /// <summary>
+        /// Takes one unit from the player's money.
+        /// </summary>
+        public void MinusMoney()
+        {
+            SaveSystem.Instance.ChangeMoney(-1);
         }
     }
 }

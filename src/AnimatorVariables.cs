@@ -1,0 +1,4 @@
+public static class AnimatorVariables
+{
+    public static string pickUp = "PickUp";
+}

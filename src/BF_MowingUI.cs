@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BF_MowingUI : MonoBehaviour
+{
+    public Renderer mowingField;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class BasketController : MonoBehaviour
+{
+    public int WoodCount;
+    public int MaxCount;
+}

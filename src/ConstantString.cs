@@ -1,0 +1,5 @@
+public static class ConstantString
+{
+    public static string hayTag = "Hay";
+    public static string titleTagFlagCenter = "FlagCenter";
+}

@@ -1,0 +1,8 @@
+namespace Core.GeneralData
+{
+    public enum CutType
+    {
+        Horizontal,
+        Vertical
+    }
+}

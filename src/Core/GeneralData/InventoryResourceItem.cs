@@ -1,0 +1,10 @@
+using System;
+
+namespace Core.GeneralData
+{
+    [Serializable]
+    public class InventoryResourceItem
+    {
+        public int countInInventory;
+    }
+}

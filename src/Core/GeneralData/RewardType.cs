@@ -1,0 +1,7 @@
+namespace Core.GeneralData
+{
+    public enum RewardType
+    {
+        Butcher
+    }
+}

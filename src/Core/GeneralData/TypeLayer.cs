@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Core.GeneralData
+{
+    public class TypeLayer : MonoBehaviour
+    {
+        public bool startRotationLayer;
+    }
+}

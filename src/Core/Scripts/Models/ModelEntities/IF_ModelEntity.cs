@@ -1,0 +1,7 @@
+namespace Core.Scripts.Models.ModelEntities
+{
+    public interface IF_ModelEntity
+    {
+        int ModelId { get; }
+    }
+}

@@ -1,0 +1,8 @@
+public enum GuestState
+{
+    holdingItem,
+    governessTakingItemFromShelf,
+    governessComingTakeItemFromGuest,
+    governessGoingToPos,
+    goToDefaultPos
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Inventory : MonoBehaviour
+{
+    public GameObject moneyArrow;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LockedPosition : MonoBehaviour
+{
+    public bool IsUnock;
+
+    public void IsUnlock()
+    {
+        IsUnock = true;
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Managers
+{
+    [Serializable]
+    public class AllMyParams
+    {
+        public PlayerManager playerManager;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MlemHayZone : MonoBehaviour
+{
+    public int countHay;
+    public PointRoom _pointRef;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MonoBehavioursStore : MonoBehaviour
+{
+    public GameObject Player;
+    public PlayerStackController PlayerStackController;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace PT.Garden
+{
+    public class PositionPainter : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class PlayerController : MonoBehaviour
+{
+    public LevelSystem levelSystem;
+    public PointRoom activePointRoom;
+}

@@ -1,0 +1,8 @@
+using System;
+using _Core.Scripts.StateMachine;
+
+[Serializable]
+public class PlayerModel
+{
+    public PlayerStateMachine StateMachine;
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class PointInventory : MonoBehaviour
+{
+    public List<Transform> _inventoryGolfStick;
+}

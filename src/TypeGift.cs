@@ -1,0 +1,5 @@
+public enum TypeGift
+{
+    CupFull,
+    Golfhay
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace UI.Game
+{
+    [Serializable]
+    public class SystemGameFoot
+    {
+        public int totalKicks;
+    }
+}

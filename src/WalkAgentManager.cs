@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WalkAgentManager : MonoBehaviour
+{
+    public bool playOnEnable;
+}

@@ -1,0 +1,7 @@
+namespace _Core.Scripts.Data
+{
+    public enum ItemType
+    {
+        Pad
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace _Core.Scripts.Data
+{
+    public class StickmanIndex : MonoBehaviour
+    {
+        public int index;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace _Core.Scripts
+{
+    public class InviteGuestTime : MonoBehaviour
+    {
+        public GameObject assitentObj;
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace _Core.Scripts.StateMachine
+{
+    public class Button : MonoBehaviour
+    {
+        public int buttonLevel;
+    }
+}

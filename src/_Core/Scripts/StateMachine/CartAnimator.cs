@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace _Core.Scripts.StateMachine
+{
+    public class CartAnimator : MonoBehaviour
+    {
+        public bool isAnimatorNull;
+    }
+}

@@ -1,0 +1,10 @@
+namespace _Core.Scripts.StateMachine
+{
+    public enum ItemsType
+    {
+        Other,
+        Case,
+        Cam,
+        Battery
+    }
+}

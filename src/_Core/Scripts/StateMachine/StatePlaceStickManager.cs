@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace _Core.Scripts.StateMachine
+{
+    public class StatePlaceStickManager : MonoBehaviour
+    {
+        public GameObject GoldCreatorTutorObject;
+    }
+}

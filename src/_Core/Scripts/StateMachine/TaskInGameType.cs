@@ -1,0 +1,8 @@
+namespace _Core.Scripts.StateMachine
+{
+    public enum TaskInGameType
+    {
+        EasyRoms,
+        StickGolfs
+    }
+}

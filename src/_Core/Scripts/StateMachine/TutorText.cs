@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace _Core.Scripts.StateMachine
+{
+    public class TutorText : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using TMPro;
+using UnityEngine;
+
+namespace _Core.Scripts.UI.Screens
+{
+    public class ResourceOutput : MonoBehaviour
+    {
+        public TextMeshProUGUI count;
+    }
+}

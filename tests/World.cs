@@ -1,0 +1,69 @@
+using System;
+using UnityEngine;
+using UnityEngine.PlayerLoop;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    // Each test starts from an empty scene and builds what a scene would hold.
+    public abstract class World : IDisposable
+    {
+        protected World()
+        {
+            Host.Reset();
+        }
+
+        public void Dispose()
+        {
+            Host.Reset();
+        }
+
+        protected static GameObject Go(string name, Transform parent = null, bool active = true)
+        {
+            var g = new GameObject(name);
+            if (!active)
+            {
+                g.SetActive(false);
+            }
+            if (parent != null)
+            {
+                g.transform.SetParent(parent, false);
+            }
+            return g;
+        }
+
+        // Adds a component and sets its serialized fields, as loading the scene does (before Awake
+        // when the object is still inactive).
+        protected static T Add<T>(GameObject g, params (string field, object value)[] fields) where T : Component
+        {
+            var c = g.AddComponent<T>();
+            foreach (var (field, value) in fields)
+            {
+                Host.Set(c, field, value);
+            }
+            return c;
+        }
+
+        protected static T Make<T>(params (string field, object value)[] fields) where T : Component =>
+            Add<T>(Go(typeof(T).Name), fields);
+
+        protected static T Get<T>(object target, string field) => (T)Host.Get(target, field);
+
+        // The money part of the scene: the balance, its sounds, the money text and the pop-up.
+        protected static SaveSystem MoneyScene(int money)
+        {
+            var save = Make<SaveSystem>();
+            save.saveProgress.money = money;
+            Make<AudioManager>();
+            var text = Add<TMPro.TextMeshProUGUI>(Go("Money text"));
+            text.gameObject.AddComponent<_Core.Scripts.UI.MoneyConverter>();
+            Make<UiManager>(("_textMoney", text));
+            Make<PopUp>(("_panelMoney", Go("Low money", active: false)));
+            return save;
+        }
+
+        protected static string MoneyText => Get<TMPro.TMP_Text>(UiManager.Instance, "_textMoney").text;
+    }
+}
