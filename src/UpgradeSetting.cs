@@ -70,14 +70,15 @@ public class UpgradeSetting : MonoBehaviour
       
         
         
-        // Index is the sum of all four levels minus 5; e.g. levels 1, 4, 2, 0 give item 2.
-        UpgradeItem item = upgradeConfig.upgradeItems[LevelSpeed + LevelMaxSticks - 4 + LevelMoneyForEnter + 1 - 2 + LevelMoneyForCloth];
+        // Index is the sum of all four levels minus 5, plus startIndex; e.g. levels 1, 4, 2, 0 give
+        // item 2 for startIndex 0.
+        UpgradeItem item = upgradeConfig.upgradeItems[LevelSpeed + LevelMaxSticks - 4 + LevelMoneyForEnter + 1 - 2 + LevelMoneyForCloth + startIndex];
         if (startIndex == index)
         {
             return item;
         }
-        // Returns only once startIndex equals index; the item does not depend on startIndex, so
-        // its nextUpgradeIndex must equal index or the call repeats.
+        // Returns once startIndex equals index; until then each item's nextUpgradeIndex gives the
+        // next startIndex.
         return GetSetting(index,item.nextUpgradeIndex);
     }
 

@@ -17,7 +17,9 @@ namespace Tests
 
         public void Dispose()
         {
+            var errors = Host.Errors.ToArray();
             Host.Reset();
+            Assert.Empty(errors);
         }
 
         protected static GameObject Go(string name, Transform parent = null, bool active = true)
@@ -62,6 +64,26 @@ namespace Tests
             Make<UiManager>(("_textMoney", text));
             Make<PopUp>(("_panelMoney", Go("Low money", active: false)));
             return save;
+        }
+
+        // What the engine's physics or animation would deliver, inside a frame's context.
+        protected static void Send(Component target, string message, object value = null) =>
+            Host.Call(() => target.gameObject.SendMessage(message, value));
+
+        protected static Collider Player(string tag = "Player")
+        {
+            var player = Go("Player");
+            player.tag = tag;
+            return player.AddComponent<BoxCollider>();
+        }
+
+        protected static Guest MakeGuest(string name = "Guest", Transform parent = null)
+        {
+            var g = Go(name, parent);
+            g.AddComponent<UnityEngine.AI.NavMeshAgent>();
+            g.AddComponent<Animator>();
+            g.AddComponent<BoxCollider>();
+            return g.AddComponent<Guest>();
         }
 
         protected static string MoneyText => Get<TMPro.TMP_Text>(UiManager.Instance, "_textMoney").text;

@@ -17,7 +17,11 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
 
-        public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
+        public static void LogException(Exception exception)
+        {
+            Console.WriteLine("Exception: " + exception);
+            Host.Errors.Add(exception);
+        }
     }
 
     // Kept in memory.

@@ -13,6 +13,9 @@ namespace UnityEngine.PlayerLoop
         private static readonly MainThreadContext Context = new MainThreadContext();
         private static readonly HashSet<string> Clicks = new HashSet<string>();
 
+        // What the scripts threw and the engine logged.
+        public static readonly List<Exception> Errors = new List<Exception>();
+
         // Lines that GUILayout wrote in the last frame's OnGUI.
         public static readonly List<string> Gui = new List<string>();
 
@@ -24,6 +27,7 @@ namespace UnityEngine.PlayerLoop
             Time.deltaTime = 0;
             PlayerPrefs.DeleteAll();
             Gui.Clear();
+            Errors.Clear();
             Clicks.Clear();
             Context.Clear();
         }
