@@ -54,7 +54,8 @@ namespace _Core.Scripts.UI
             else if (value <= 999_999_999_999f) decimals = 7F;
             else if (value <= 999_999_999_999.9f) decimals = 8F;
 
-            return money.ToString("F" + decimals);
+            // Halves round away from zero, as the engine's runtime formats them.
+            return System.Math.Round(money, (int)decimals, System.MidpointRounding.AwayFromZero).ToString("F" + decimals);
         }
 
         public void SetMoney(int money)
