@@ -16,6 +16,10 @@ public class MoneyUIFX : MonoBehaviour, IDisposable
     private Vector3 _vector3;
     private readonly int _countMoney;
 
+    public MoneyUIFX()
+    {
+    }
+
     /// <summary>
     /// A reward of countMoney taken from res; it is paid when the reward is disposed.
     /// </summary>

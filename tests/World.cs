@@ -36,17 +36,9 @@ namespace Tests
             return g;
         }
 
-        // Adds a component and sets its serialized fields, as loading the scene does (before Awake
-        // when the object is still inactive).
-        protected static T Add<T>(GameObject g, params (string field, object value)[] fields) where T : Component
-        {
-            var c = g.AddComponent<T>();
-            foreach (var (field, value) in fields)
-            {
-                Host.Set(c, field, value);
-            }
-            return c;
-        }
+        // Adds a component and sets its serialized fields before its Awake, as loading the scene does.
+        protected static T Add<T>(GameObject g, params (string field, object value)[] fields) where T : Component =>
+            Host.Load<T>(g, fields);
 
         protected static T Make<T>(params (string field, object value)[] fields) where T : Component =>
             Add<T>(Go(typeof(T).Name), fields);

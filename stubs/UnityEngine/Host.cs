@@ -56,6 +56,16 @@ namespace UnityEngine.PlayerLoop
             throw new MissingFieldException(target.GetType().Name, field);
         }
 
+        // Loads a component into the scene: created, serialized fields set, then awoken.
+        public static T Load<T>(GameObject target, params (string field, object value)[] fields) where T : Component =>
+            (T)target.AddComponent(typeof(T), c =>
+            {
+                foreach (var (field, value) in fields)
+                {
+                    Set(c, field, value);
+                }
+            });
+
         public static object Get(object target, string field)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)

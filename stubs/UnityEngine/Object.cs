@@ -180,12 +180,16 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-        public Component AddComponent(Type type)
+        public Component AddComponent(Type type) => AddComponent(type, null);
+
+        // The host's loading sets the serialized fields between creation and Awake.
+        internal Component AddComponent(Type type, Action<Component> load)
         {
             var c = (Component)Activator.CreateInstance(type, true);
             c.go = this;
             Scene.InitSerialized(c);
             components.Add(c);
+            load?.Invoke(c);
             if (c is Behaviour b && activeInHierarchy && !IsAsset)
             {
                 Scene.Awaken(b);
