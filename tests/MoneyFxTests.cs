@@ -43,7 +43,7 @@ namespace Tests
             start.transform.localScale = Vector3.zero;
             Add<MoneyStart>(start, ("_textStart", label));
             Host.Call(() => start.SetActive(true));
-            Host.Run(0.2f, realTime: true);
+            Until(() => start.transform.localScale != Vector3.zero);
             Host.Run(0.9f);
             Assert.Equal(4f, start.transform.position.y, 3);
             Assert.Equal(Vector3.one, start.transform.localScale);
@@ -94,10 +94,7 @@ namespace Tests
             take.SpawnMoney();
 
             Host.Call(() => take.CollectResources());
-            for (int i = 0; i < 100 && SaveSystem.Instance.saveProgress.money < 60; i++)
-            {
-                Host.Run(0.02f, realTime: true);
-            }
+            Until(() => SaveSystem.Instance.saveProgress.money == 60);
 
             Assert.Equal(60, SaveSystem.Instance.saveProgress.money);
             Assert.NotEqual(Vector3.zero, take.objectPrefab.GetComponent<MoneyObject>().rb.velocity);

@@ -19,7 +19,7 @@ namespace Tests
         {
             var errors = Host.Errors.ToArray();
             Host.Reset();
-            Assert.Empty(errors);
+            Assert.True(errors.Length == 0, string.Join<Exception>("\n", errors));
         }
 
         protected static GameObject Go(string name, Transform parent = null, bool active = true)
@@ -61,6 +61,15 @@ namespace Tests
         // What the engine's physics or animation would deliver, inside a frame's context.
         protected static void Send(Component target, string message, object value = null) =>
             Host.Call(() => target.gameObject.SendMessage(message, value));
+
+        // Runs real-time frames until the condition holds, as awaited delays need (two seconds at most).
+        protected static void Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+            {
+                Host.Run(0.02f, realTime: true);
+            }
+        }
 
         protected static Collider Player(string tag = "Player")
         {

@@ -10,7 +10,7 @@ namespace UnityEngine.PlayerLoop
 {
     public static class Host
     {
-        private static readonly MainThreadContext Context = new MainThreadContext();
+        private static MainThreadContext Context = new MainThreadContext();
         private static readonly HashSet<string> Clicks = new HashSet<string>();
 
         // What the scripts threw and the engine logged.
@@ -29,7 +29,8 @@ namespace UnityEngine.PlayerLoop
             Gui.Clear();
             Errors.Clear();
             Clicks.Clear();
-            Context.Clear();
+            // What the old scene still awaits goes to the old context, which no frame runs.
+            Context = new MainThreadContext();
         }
 
         // A prefab: an asset object that gets no messages and is not part of the scene until copied.
@@ -144,8 +145,6 @@ namespace UnityEngine.PlayerLoop
             public override void Send(SendOrPostCallback d, object state) => d(state);
 
             public override SynchronizationContext CreateCopy() => this;
-
-            public void Clear() => _queue.Clear();
 
             public void Drain()
             {

@@ -57,6 +57,14 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() => Scene.Components<T>(false).ToArray();
     }
 
+    // Thrown, as in the engine, when a script uses a component that has been destroyed.
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string type) : base("The object of type '" + type + "' has been destroyed.")
+        {
+        }
+    }
+
     public class ScriptableObject : Object
     {
         public static T CreateInstance<T>() where T : ScriptableObject, new()
@@ -71,8 +79,8 @@ namespace UnityEngine
     {
         internal GameObject go;
 
-        public GameObject gameObject => go;
-        public Transform transform => go.transform;
+        public GameObject gameObject => destroyed ? throw new MissingReferenceException(GetType().Name) : go;
+        public Transform transform => gameObject.transform;
 
         public override string name
         {
