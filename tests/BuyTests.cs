@@ -126,7 +126,7 @@ namespace Tests
 
             Send(anim, "OnTriggerStay", player.GetComponent<Collider>());
             Send(anim, "OnTriggerStay", player.GetComponent<Collider>());
-            Host.Run(0.5f, realTime: true);
+            Until(() => Object.FindObjectOfType<Item>().transform.position != camera.transform.position);
             Host.Run(1.5f);
             var coins = Object.FindObjectsOfType<Item>();
             Assert.Single(coins);
