@@ -67,6 +67,7 @@ public class ActivateTrigger : MonoBehaviour
 	}
 
 	// Token: 0x040000C3 RID: 195
+	[SerializeField]
 	private GameObject Card;
 
 	// Token: 0x040000C4 RID: 196

@@ -283,8 +283,10 @@ public class SystemCuteGrass : MonoBehaviour
 	[SerializeField]
 	private Transform _movingTool;
 
+	[SerializeField]
 	private Transform _spawnHay;
 
+	[SerializeField]
 	private InventorySystem _inventorySystem;
 
 	private TakeHayState _takeHayState;
