@@ -41,7 +41,8 @@ namespace Tests
             Assert.Equal("walk 1", Get<TMP_Text>(IEDialog.instance, "_text").text);
             Assert.False(IEDialog.instance.textController);
 
-            Host.Run(1f, realTime: true);
+            Host.Run(0.5f);
+            Until(() => PriceText(buy) == "4");
 
             Assert.Equal(0, SaveSystem.Instance.saveProgress.money);
             Assert.Equal(6, Get<int>(buy, "_localPrice"));
@@ -60,7 +61,8 @@ namespace Tests
         {
             var buy = Spot(20, 10);
             Send(buy, "OnTriggerEnter", Player());
-            Host.Run(0.6f, realTime: true);
+            Host.Run(0.7f);
+            Until(() => PriceText(buy) == "0");
             Assert.Equal(10, SaveSystem.Instance.saveProgress.money);
             Assert.Equal("0", PriceText(buy));
             Assert.False(buy.transform.GetChild(3).gameObject.activeSelf);

@@ -147,7 +147,7 @@ namespace _Core.Scripts.StateMachine
 
                     _pointRoom.OtherGroups(false);
                     _pointRoom.TeleportForSpaceForItem();
-                    _items[i].gameObject.SetActive(false);
+                    _items[i]._image.gameObject.SetActive(false);
                     
                     _animator.SetBool("StopPut", true);
                     

@@ -449,6 +449,7 @@ namespace _Core.Scripts.StateMachine
             _countForRemoveItems = 0;
             _animator.SetBool("OnTakeIdle", false);
             _pointRoom.OnTakeIdle(false);
+            StartCoroutine(Take());
         }
 
         public override void EndState(PointRoom pointRoom)
