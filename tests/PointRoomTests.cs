@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using _Core.Scripts.StateMachine;
 using _Core.Scripts.UI;
 using Managers;
@@ -82,6 +83,44 @@ namespace Tests
             Send(room, "OnTriggerStay", player);
             Assert.False(canvas.tutorBankSecond.activeSelf);
             Assert.False(PlayerPrefs.HasKey("TouchMoney"));
+        }
+
+        [Fact]
+        public void HandAndEtapTriggersPopTheLastPlayersStatesAndTheDivanSellsAPad()
+        {
+            var room = Room(TypePointRoom.BankManger);
+            var cloth = Make<UpgradeCloth>();
+            cloth.enabled = false;
+            Host.Set(room, "_upgradeCloth", cloth);
+            Host.Set(room, "takeGuestCount", 3);
+            var control = Go("Control", active: false);
+            var sticks = control.AddComponent<TakeGolfSticksState>();
+            sticks.StateMachine = Make<PlayerStateMachine>();
+            for (int i = 0; i < 8; i++)
+            {
+                sticks.StateMachine.PushState(Make<TakeHayState>(), room);
+            }
+            GameManager.Instance._Players.Add(new PlayerControl { control = control });
+            Send(room, "OnTriggerStay", Player("Hand"));
+            Assert.Equal(2, sticks.StateMachine.Count);
+            Send(room, "OnTriggerStay", Player("etap"));
+            Assert.Equal(1, sticks.StateMachine.Count);
+
+            var place = Go("Pad place");
+            var divan = Make<PointRoom>(("typePointRoom", TypePointRoom.Divan), ("items", new List<Transform> { place.transform }));
+            var pads = new[] { 2, 1 }.Select(n => Add<_Core.Scripts.Data.BaseItemMove>(Go("Pad " + n, Go("Stack").transform), ("number", n), ("mass", 1f))).ToArray();
+            pads[1].transform.position = new Vector3(0, 0, 2);
+            var body = Add<Rigidbody>(Go("Body", pads[1].transform), ("isKinematic", true));
+            Send(divan, "OnTriggerStay", Player("Hand"));
+            Assert.True(pads[1].isSell && pads[1].actionStop && !pads[1].isStart);
+            Assert.Null(pads[1].transform.parent);
+            Assert.Equal(0, pads[1].mass);
+            Assert.False(body.isKinematic);
+            Assert.Equal(new Vector3(0, 0, 10), body.velocity);
+            Assert.False(pads[0].isSell);
+            Assert.True(pads[0].isStart);
+            Assert.Equal(25, GoldCreator.Instance.createdGold);
+            Assert.Equal(1, place.transform.childCount);
         }
 
         [Fact]
