@@ -16,7 +16,7 @@ public class AnimSpawn : MonoBehaviour
     {
         // Scale tweens from zero up to the scale the object had when enabled, while the jump lands
         // back on the same spot.
-        transform.DOScale(0, timeSpawn).SetEase(_ease).ChangeStartValue(Vector3.zero);
+        transform.DOScale(transform.localScale, timeSpawn).SetEase(_ease).ChangeStartValue(Vector3.zero);
         transform.DOJump(transform.position, _jumpPower, 1, timeSpawn).SetEase(_ease);
     }
 
