@@ -87,52 +87,8 @@ namespace Tests
             return g.AddComponent<Guest>();
         }
 
-        // A guest prefab as the scene's asset holds it, with the game manager and the clothes storage
-        // its random look is taken from, on a spline from (0, 0, 0) to (100, 0, 0).
-        protected static GameObject GuestPrefab()
-        {
-            var storage = Make<PlatformStorage>();
-            foreach (var name in new[] { "Bage A", "Bage B", "Bage C", "Bage D" })
-            {
-                storage.materialCloth.Add(new Material(name));
-            }
-            storage.GolfSticColor.Add(new Material("Stick"));
-            storage.GolfSticColorFirstPhase.Add(new Material("Stick first"));
-            for (int i = 0; i < 3; i++)
-            {
-                var stickman = Go("Green stickman " + i);
-                Go("Badge", stickman.transform, false);
-                Go("Ornament", stickman.transform, false);
-                storage.greenStics.Add(new GreenSticRef { gameObject = stickman, meshRenderer = stickman.AddComponent<SkinnedMeshRenderer>() });
-            }
-            Make<GameManager>(("platformStorage", storage));
-            var camera = Go("Camera");
-            camera.tag = "MainCamera";
-            camera.AddComponent<Camera>();
-            var spline = Add<Dreamteck.Splines.SplineComputer>(Go("Spline"), ("points", new[] { Vector3.zero, new Vector3(100, 0, 0) }));
-            Add<SystemGameGolf>(camera, ("splineComputer", spline));
-
-            var prefab = Host.Prefab("Guest");
-            prefab.AddComponent<UnityEngine.AI.NavMeshAgent>();
-            prefab.AddComponent<Animator>();
-            prefab.AddComponent<BoxCollider>();
-            GameObject[] Children(string name, int count)
-            {
-                var children = new GameObject[count];
-                for (int i = 0; i < count; i++)
-                {
-                    children[i] = Go(name + " " + i, prefab.transform, false);
-                }
-                return children;
-            }
-            var mesh = Go("Cloth", prefab.transform, false).AddComponent<SkinnedMeshRenderer>();
-            mesh.materials = new Material[2];
-            Add<Guest>(prefab, ("tg", Go("Target", prefab.transform).transform), ("SpaceFieldQueue", Make<SpaceFieldQueue>()));
-            Add<ControllerPerson>(prefab).enabled = false;
-            Add<SpawnRandomGuest>(prefab, ("golfSticks", Children("Golf stick", 3)), ("typeSticman", Children("Body type", 2)),
-                ("_meshObjects", new[] { mesh }), ("_golfFormMat", new Material[2])).enabled = false;
-            return prefab;
-        }
+        // The start's guest prefab, with the game manager, the storage and the camera's spline.
+        protected static GameObject GuestPrefab() => Example.Program.GuestPrefab();
 
         protected static string MoneyText => Get<TMPro.TMP_Text>(UiManager.Instance, "_textMoney").text;
     }
