@@ -22,7 +22,9 @@ namespace Tests
             Add<TriggerAnimation>(pop, ("maxScale", 2f), ("maxScaleTime", 0.2f), ("endScaleTime", 0.2f));
             spawn.SetActive(true);
             pop.SetActive(true);
-            Host.Run(0.5f);
+            Host.Run(0.2f);
+            Assert.Equal(Vector3.one * 2, pop.transform.localScale);
+            Host.Run(0.3f);
             Assert.InRange(spawn.transform.localScale.x, 0.1f, 1.99f);
             Assert.True(spawn.transform.position.y > 2.5f);
             Assert.Equal(Vector3.one, pop.transform.localScale);

@@ -129,6 +129,10 @@ namespace UnityEngine
                 if (awoken && !destroyed && go.activeInHierarchy)
                 {
                     Scene.Call(this, value ? "OnEnable" : "OnDisable");
+                    if (value && !started)
+                    {
+                        Scene.QueueStart(this);
+                    }
                 }
             }
         }

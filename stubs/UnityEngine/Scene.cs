@@ -110,10 +110,12 @@ namespace UnityEngine
                 Call(b, "OnEnable");
                 if (!b.started)
                 {
-                    PendingStart.Add(b);
+                    QueueStart(b);
                 }
             }
         }
+
+        internal static void QueueStart(Behaviour b) => PendingStart.Add(b);
 
         internal static void Activate(GameObject g, bool active)
         {
