@@ -247,7 +247,7 @@ namespace DG.Tweening
     public static class ShortcutExtensions
     {
         private static object LerpVector(object a, object b, float t) => Vector3.Lerp((Vector3)a, (Vector3)b, t);
-        private static object LerpFloat(object a, object b, float t) => (float)a + ((float)b - (float)a) * t;
+        internal static object LerpFloat(object a, object b, float t) => (float)a + ((float)b - (float)a) * t;
         private static object LerpRotation(object a, object b, float t) => Quaternion.Slerp((Quaternion)a, (Quaternion)b, t);
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration) =>
@@ -310,7 +310,7 @@ namespace DG.Tweening
     {
         public static Tweener DOFillAmount(this Image target, float endValue, float duration) =>
             new Tweener(target, () => target.fillAmount, v => target.fillAmount = (float)v, endValue, duration,
-                (a, b, t) => (float)a + ((float)b - (float)a) * t);
+                ShortcutExtensions.LerpFloat);
     }
 
     public static class TweenSettingsExtensions

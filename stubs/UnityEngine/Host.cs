@@ -43,19 +43,7 @@ namespace UnityEngine.PlayerLoop
         }
 
         // What scene loading does with a serialized field: sets it by name, public or private.
-        public static void Set(object target, string field, object value)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null)
-                {
-                    f.SetValue(target, value);
-                    return;
-                }
-            }
-            throw new MissingFieldException(target.GetType().Name, field);
-        }
+        public static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
 
         // Loads a component into the scene: created, serialized fields set, then awoken.
         public static T Load<T>(GameObject target, params (string field, object value)[] fields) where T : Component =>
@@ -67,14 +55,16 @@ namespace UnityEngine.PlayerLoop
                 }
             });
 
-        public static object Get(object target, string field)
+        public static object Get(object target, string field) => Field(target, field).GetValue(target);
+
+        private static FieldInfo Field(object target, string field)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
                 if (f != null)
                 {
-                    return f.GetValue(target);
+                    return f;
                 }
             }
             throw new MissingFieldException(target.GetType().Name, field);
