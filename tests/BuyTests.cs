@@ -78,12 +78,22 @@ namespace Tests
         }
 
         [Fact]
-        public void NearlyPaidSpotsSkipTheWalkDialog()
+        public void NearlyPaidSpotsSkipTheWalkDialogOthersCloseItOnExit()
         {
             var buy = Spot(0, 5);
             Send(buy, "OnTriggerEnter", Player());
             Host.Frame();
             Assert.False(Get<GameObject>(IEDialog.instance, "_panel").activeSelf);
+
+            buy = Spot(0, 20);
+            var player = Player();
+            Send(buy, "OnTriggerEnter", player);
+            var panel = Get<GameObject>(IEDialog.instance, "_panel");
+            Assert.True(panel.activeSelf);
+            Send(buy, "OnTriggerExit", player);
+            Host.Frame();
+            Host.Frame();
+            Assert.False(panel.activeSelf);
         }
 
         [Fact]

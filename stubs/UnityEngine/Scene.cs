@@ -279,7 +279,7 @@ namespace UnityEngine
                     return Time.time >= c.waitUntil - 1e-4f;
                 case CustomYieldInstruction y:
                     return !y.keepWaiting;
-                case Coroutine other:
+                case Coroutine other when other != c:
                     return other.done;
                 default:
                     return FrameCount > c.waitFrame;
