@@ -58,6 +58,7 @@ public class UpgradeCloth : MonoBehaviour
             // shown.
             tiers[levelTier].SetActive(false);
             levelTier++;
+            isLastLevel = levelTier >= tiers.Length;
             // Stays off until the next money change reevaluates it.
             ButtonUpgrade.interactable = false;
             SetText();

@@ -23,13 +23,14 @@ public class UpgradeSetting : MonoBehaviour
 
     public void UpdateValue()
     {
-        _speed = GetSetting(0).valueMultiplier;
-        _maxSticks = (int)GetSetting(1).valueMultiplier;
-        _moneyForEnter = (int)GetSetting(2).valueMultiplier;
+        // A setting that GetSetting answers null for (unavailable or maxed) keeps its last value.
+        _speed = GetSetting(0)?.valueMultiplier ?? _speed;
+        _maxSticks = (int)(GetSetting(1)?.valueMultiplier ?? _maxSticks);
+        _moneyForEnter = (int)(GetSetting(2)?.valueMultiplier ?? _moneyForEnter);
 
         if (_moneyForCloth >= 0)
         {
-            _moneyForCloth = (int)GetSetting(3).valueMultiplier;
+            _moneyForCloth = (int)(GetSetting(3)?.valueMultiplier ?? _moneyForCloth);
         }
     }
 

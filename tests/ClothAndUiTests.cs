@@ -19,7 +19,7 @@ namespace Tests
             var guest = MakeGuest();
             guest.IsHasHat = true;
             guest.hat = Go("Hat", guest.transform);
-            guest.bodyMeshTiers = new[] { Go("Body 0"), Go("Body 1") };
+            guest.bodyMeshTiers = new[] { Go("Body 0"), Go("Body 1"), Go("Body 2") };
             foreach (var body in guest.bodyMeshTiers)
             {
                 body.AddComponent<SkinnedMeshRenderer>();
@@ -29,6 +29,7 @@ namespace Tests
             price.gameObject.AddComponent<MoneyConverter>();
             var cloth = Make<UpgradeCloth>(("tiers", new[] { Go("Tier 0"), Go("Tier 1", active: false) }),
                 ("ButtonUpgrade", button), ("_upgradeClothConfig", config), ("_textPrice", price));
+            button.onClick.AddListener(cloth.Upgrade);
             Host.Frame();
             return (cloth, button, guest);
         }
@@ -40,7 +41,7 @@ namespace Tests
             SaveSystem.Instance.ChangeMoney(0);
             Assert.True(button.interactable);
 
-            cloth.Upgrade();
+            Host.Click(button);
 
             Assert.Equal(60, SaveSystem.Instance.saveProgress.money);
             var tiers = Get<GameObject[]>(cloth, "tiers");
@@ -49,6 +50,13 @@ namespace Tests
             Assert.False(guest.hat.activeSelf);
             Assert.Same(guest.bodyMeshTiers[1].GetComponent<SkinnedMeshRenderer>(), guest.bodyMesh);
             Assert.Equal("40.00", Get<TMP_Text>(cloth, "_textPrice").text);
+            Assert.False(button.interactable);
+
+            SaveSystem.Instance.ChangeMoney(0);
+            Host.Click(button);
+            SaveSystem.Instance.ChangeMoney(100);
+            Host.Click(button);
+            Assert.Equal(120, SaveSystem.Instance.saveProgress.money);
             Assert.False(button.interactable);
         }
 

@@ -12,7 +12,7 @@ namespace Tests
         private static UpgradeSetting Setting(int levelSpeed)
         {
             var config = ScriptableObject.CreateInstance<UpgradeConfig>();
-            int[] next = { 1, 2, 3, 1, 0, 0 };
+            int[] next = { 1, 2, 3, 1, 0, 2 };
             for (int i = 0; i < next.Length; i++)
             {
                 config.upgradeItems.Add(new UpgradeItem { valueMultiplier = i + 1, cost = 10 * (i + 1), nextUpgradeIndex = next[i] });
@@ -38,7 +38,8 @@ namespace Tests
             var save = MoneyScene(0);
             var setting = Setting(1);
             var button = Button(0);
-            Make<UpdateValue>(("upgradeButtons", new List<UpgradeButton> { button }));
+            var sticks = Button(1);
+            Make<UpdateValue>(("upgradeButtons", new List<UpgradeButton> { button, sticks }));
             Host.Frame();
             var ui = button.GetComponent<UnityEngine.UI.Button>();
             Assert.Equal("10", Get<TMP_Text>(button, "price").text);
@@ -51,11 +52,22 @@ namespace Tests
             save.ChangeMoney(1);
             Assert.True(ui.interactable);
 
-            Host.Call(() => ui.onClick.Invoke());
+            Host.Click(ui);
 
             Assert.Equal(0, save.saveProgress.money);
             Assert.Equal(2, setting.LevelSpeed);
             Assert.Equal("20", Get<TMP_Text>(button, "price").text);
+            Assert.False(ui.interactable);
+
+            ui = sticks.GetComponent<UnityEngine.UI.Button>();
+            save.ChangeMoney(20);
+            Host.Click(ui);
+            Assert.Equal(4, setting.LevelMaxSticks);
+            Assert.Equal(4, Object.FindObjectOfType<MoveController>().level);
+            Assert.False(Get<TMP_Text>(sticks, "price").gameObject.activeSelf);
+            save.ChangeMoney(100);
+            Host.Click(ui);
+            Assert.Equal(100, save.saveProgress.money);
             Assert.False(ui.interactable);
         }
 

@@ -91,6 +91,15 @@ namespace UnityEngine.PlayerLoop
 
         internal static bool TakeClick(string label) => Clicks.Remove(label);
 
+        // The host clicks a UI button; as in the engine, one that is not interactable does nothing.
+        public static void Click(UI.Button button)
+        {
+            if (button.interactable)
+            {
+                Call(button.onClick.Invoke);
+            }
+        }
+
         public static void Frame(float deltaTime = 0.02f)
         {
             Call(() =>
