@@ -350,8 +350,9 @@ public partial class Guest : MonoBehaviour
     {
         if (other.TryGetComponent(out Divanchair divanchair))
         {
-            // Entering a Divanchair trigger sends the guest to that chair and takes it off the
-            // spline.
+            // Entering a Divanchair trigger hands its chair to the guest, sends the guest there
+            // and takes it off the spline.
+            chair = divanchair.chair;
             _navMeshAgent.SetDestination(divanchair.chair.transform.position);
             _inOtherQueue = true;
         }

@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class TriggerGuestTakeItem : MonoBehaviour
 {
+    [SerializeField] private Transform _defaultPos;
+
+    private void Awake()
+    {
+        // The scene's default place, shared by every guest through Guest.pos.
+        Guest.pos = _defaultPos;
+    }
+
     private void OnTriggerEnter(Collider other)
     {
         // Only colliders with a Guest react; the held item is dropped in every case.

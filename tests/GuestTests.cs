@@ -54,10 +54,10 @@ namespace Tests
 
         private static Guest Walker()
         {
-            var guest = Object.Instantiate(GuestPrefab()).GetComponent<Guest>();
-            guest.StartLoadPos();
-            Host.Frame();
-            return guest;
+            var spawn = Go("Spawn");
+            Make<SpawningGuest>(("_prefab", GuestPrefab()), ("_spawnPos", spawn.transform));
+            Host.Run(0.04f);
+            return spawn.GetComponentInChildren<Guest>();
         }
 
         [Fact]
@@ -90,6 +90,15 @@ namespace Tests
             Host.Run(0.1f);
             Assert.Equal(-111, guest.QueueIndex);
             Assert.Equal(4, queue.IndexTable2);
+
+            var places = new Transform[6];
+            places[5] = Go("Place 5").transform;
+            places[5].position = guest.transform.position + Vector3.forward;
+            Host.Set(guest, "QueuePlace", places);
+            guest.StartCoroutine("ByPassClothQueue");
+            Assert.True(guest._inOtherQueue);
+            Host.Run(0.3f);
+            Assert.False(guest._inOtherQueue);
         }
 
         [Fact]
@@ -101,7 +110,8 @@ namespace Tests
             Go("Someone", taken.transform);
             var free = Go("Free");
             free.transform.position = new Vector3(0, 0, 7);
-            guest.ChangePosForEnd(TypePointRoom.ExitRoom, Vector3.zero, null, new[] { taken.transform, free.transform });
+            var room = Make<PointRoom>(("_spaceforQueue", new[] { taken.transform, free.transform }));
+            guest.ChangePosForEnd(TypePointRoom.ExitRoom, Vector3.zero, room, room._spaceforQueue);
             Assert.Equal(free.transform.position, guest._navMeshAgent.destination);
             Assert.Equal(2, LevelManager.Instance.GolfGuestCount);
 
@@ -114,11 +124,15 @@ namespace Tests
             Host.Run(1.1f);
             Assert.Equal(end.transform.position, register.transform.GetChild(0).position);
 
-            var chair = Add<Divanchair>(Go("Divan"), ("chair", Make<Chair>()));
-            chair.chair.transform.position = new Vector3(-5, 0, 0);
+            var chair = Add<Divanchair>(Go("Divan"), ("chair", Make<Chair>(("animator", Make<Animator>()))));
+            chair.chair.transform.position = guest.transform.position + Vector3.forward;
             Send(guest, "OnTriggerEnter", chair.gameObject.AddComponent<BoxCollider>());
             Assert.Equal(chair.chair.transform.position, guest._navMeshAgent.destination);
             Assert.True(guest._inOtherQueue);
+            Host.Call(guest.ChangePosDivanCloth);
+            Until(() => guest._navMeshAgent.destination == free.transform.position);
+            Assert.True(chair.chair.animator.GetBool("IsSit"));
+            Assert.Equal(free.transform.position, guest._navMeshAgent.destination);
         }
 
         [Fact]

@@ -15,15 +15,15 @@ namespace Tests
             {
                 Go("Child " + i, guest.transform);
             }
-            Guest.pos = Go("Default place").transform;
-            Guest.pos.position = new Vector3(9, 0, 0);
+            var place = Go("Default place").transform;
+            place.position = new Vector3(9, 0, 0);
             var cashier = Make<SystemCashier>();
             cashier.listGuests.Add(guest);
             Make<SettingsRepeatVisit>(("chooseSystemCashier", cashier));
             guest._currentItem = Make<Item>();
             guest._currentSystemCashier = cashier;
             guest._guestState = GuestState.holdingItem;
-            var trigger = Make<TriggerGuestTakeItem>();
+            var trigger = Make<TriggerGuestTakeItem>(("_defaultPos", place));
             Host.Frame();
 
             Send(trigger, "OnTriggerEnter", guest.GetComponent<Collider>());
@@ -35,7 +35,7 @@ namespace Tests
             Assert.Null(SettingsRepeatVisit.Instance.chooseSystemCashier);
             Assert.Null(guest._currentSystemCashier);
             Assert.Equal(GuestState.goToDefaultPos, guest._guestState);
-            Assert.Equal(Guest.pos.position, guest._navMeshAgent.destination);
+            Assert.Equal(place.position, guest._navMeshAgent.destination);
             Assert.Equal(2, guest._navMeshAgent.speed);
             Assert.Equal(10, guest._navMeshAgent.acceleration);
         }
