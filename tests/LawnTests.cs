@@ -83,7 +83,10 @@ namespace Tests
         public void LawnMoverWalksOnceTheGolfSticksStateIsDisabled()
         {
             var room = Go("Room", active: false);
-            var sticks = Add<TakeGolfSticksState>(room, ("startTriggerInviteGuest", Go("Invite")), ("tutorStartText", Go("Tutor")));
+            var cart = Go("Cart");
+            cart.AddComponent<Animator>();
+            var sticks = Add<TakeGolfSticksState>(room, ("startTriggerInviteGuest", Go("Invite")), ("tutorStartText", Go("Tutor")),
+                ("cartAnimator", cart.AddComponent<CartAnimator>()));
             var pointRoom = Add<PointRoom>(room, ("_shelf", Go("Shelf")), ("triggerLapCase", Go("Lap case").transform));
             Host.Set(sticks, "_pointRoom", pointRoom);
             Add<PositionPainter>(Go("Spider", pointRoom.triggerLapCase)).gameObject.AddComponent<PositionStandSpider>();
@@ -109,10 +112,21 @@ namespace Tests
             Assert.Single(sticks.actionOnDisable);
 
             sticks.enabled = false;
+            Host.Frame();
+            Assert.Equal("Root", animator.playedState);
+            Send(cart.transform, "OnAnimationEnd");
+            Host.Frame();
             Assert.Equal("Walking Anim", animator.playedState);
             Assert.True(trigger.gameObject.activeSelf);
             Assert.True(Get<ParticleSystem>(lawn, "_movingTool").gameObject.activeSelf);
             Assert.Same(lawn, GeneralData.CurrentLawnMovesCuttingState);
+
+            sticks.cartAnimator = Make<CartAnimator>();
+            sticks.enabled = true;
+            lawn.PutState(pointRoom);
+            lawn.StartState(pointRoom);
+            sticks.enabled = false;
+            Assert.Equal("Walking Anim", animator.playedState);
         }
     }
 }

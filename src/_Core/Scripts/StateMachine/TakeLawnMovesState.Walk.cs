@@ -23,6 +23,7 @@ namespace _Core.Scripts.StateMachine
             yield return new WaitWhile(() => !_takeGolfSticksState.cartAnimator.isAnimatorNull);
             _animator.Play("Walking Anim");
             _triggerGrass._StartItem();
+            StartCartWalk(null);
         }
     }
 }
