@@ -14,8 +14,8 @@ public class AnimBuy : MonoBehaviour
 	// Token: 0x060001E0 RID: 480 RVA: 0x35C0A8 File Offset: 0x35C0A8
 	private async void OnTriggerStay(Collider other)
 	{
-		// Only the player starts a coin flight. Other guests entering the trigger are ignored.
-		bool flag = !other.GetComponent<Guest>().IsPlayer;
+		// Only the player starts a coin flight. Other colliders entering the trigger are ignored.
+		bool flag = other.GetComponent<Guest>() == null || !other.GetComponent<Guest>().IsPlayer;
 		if (!flag)
 		{
 			bool flag2 = !this._isTrig;
@@ -60,7 +60,7 @@ public class AnimBuy : MonoBehaviour
 	// Token: 0x060001E1 RID: 481 RVA: 0x35C1A8 File Offset: 0x35C1A8
 	private void OnTriggerExit(Collider other)
 	{
-		bool flag = other.GetComponent<Guest>().IsPlayer && this._isTrig;
+		bool flag = other.GetComponent<Guest>() != null && other.GetComponent<Guest>().IsPlayer && this._isTrig;
 		if (flag)
 		{
 			this._isTrig = false;

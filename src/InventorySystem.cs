@@ -27,9 +27,8 @@ public class InventorySystem : MonoBehaviour
             // searches row 1.
             if(_row1.childCount != 8)
             {
-                // Returns the first empty slot or the first slot holding a full cup, whichever
-                // comes first; the cup case returns a local position while the empty case returns
-                // a world position.
+                // Returns the world position of the first empty slot or the first slot holding a
+                // full cup, whichever comes first.
                 foreach (Transform row in _row1)
                 {
                     if(row.childCount == 0)
@@ -49,7 +48,7 @@ public class InventorySystem : MonoBehaviour
                         {
                             return new SpaceForItem()
                             {
-                                pos = row.GetChild(0).transform.localPosition,
+                                pos = row.GetChild(0).transform.position,
                                 row = row,
                                 itemRef = row.GetChild(0).GetComponent<Item>(),
                             };
@@ -86,7 +85,7 @@ public class InventorySystem : MonoBehaviour
                         {
                             return new SpaceForItem()
                             {
-                                pos = row.GetChild(0).transform.localPosition,
+                                pos = row.GetChild(0).transform.position,
                                 row = row,
                                 itemRef = row.GetChild(0).GetComponent<Item>(),
                             };;

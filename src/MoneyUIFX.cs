@@ -14,6 +14,7 @@ public class MoneyUIFX : MonoBehaviour, IDisposable
     private GameObject panel;
     private MoneyConverter _moneyConverter;
     private Vector3 _vector3;
+    private Sequence _sequence;
     private readonly int _countMoney;
 
     public MoneyUIFX()
@@ -54,14 +55,15 @@ public class MoneyUIFX : MonoBehaviour, IDisposable
     }
 
     /// <summary>
-    /// Rises 3 local units in 0.25 s while scaling up in 0.15 s, holds 1 s, then shrinks to zero;
-    /// the object stays active for reuse.
+    /// Kills the previous pop-up's sequence, then rises 3 local units in 0.25 s while scaling up in
+    /// 0.15 s, holds 1 s, then shrinks to zero; the object stays active for reuse.
     /// </summary>
     private async void OnMoneyEarn()
     {
         var pos = transform.localPosition;
-        var seg = DOTween.Sequence();
-        seg.Append(transform.DOLocalMoveY(pos.y + 3f, 0.25f))
+        _sequence?.Kill();
+        _sequence = DOTween.Sequence();
+        _sequence.Append(transform.DOLocalMoveY(pos.y + 3f, 0.25f))
             .Join(transform.DOScale(Vector3.one, 0.15f))
             .AppendInterval(1)
             .Append(transform.DOScale(Vector3.zero, 0.2f));

@@ -192,7 +192,7 @@ public class PointRoom : MonoBehaviour
 
     /// <summary>
     /// Runs every physics step while overlapping, so each branch can repeat many times during one
-    /// stay.
+    /// stay; the bank manager charges only when the visit has not begun with OnTriggerEnter.
     /// </summary>
     private void OnTriggerStay(Collider other)
     {
@@ -205,7 +205,7 @@ public class PointRoom : MonoBehaviour
                 {
                     if (items[i].gameObject.activeSelf)
                     {
-                        Destroy(items[i]);
+                        items[i].gameObject.SetActive(false);
                         // Takes the lowest-numbered unsold pad; First throws if none remains.
                         var all = Resources.FindObjectsOfTypeAll<BaseItemMove>().OrderBy(x => x.number).ToList();
                         var baseitemMove = all.First(x => x.itemType == ItemType.Pad && x.isSell == false);
@@ -254,6 +254,7 @@ public class PointRoom : MonoBehaviour
         }
         else if (other.CompareTag("Player"))
         {
+            var visiting = activeTrigger;
             activeTrigger = true;
             if (typePointRoom == TypePointRoom.BossTable)
             {
@@ -263,7 +264,10 @@ public class PointRoom : MonoBehaviour
             }
             if (typePointRoom == TypePointRoom.BankManger )
             {
-                ActionDouble();
+                if (!visiting)
+                {
+                    ActionDouble();
+                }
                 if (CanvasUI.GetInstance().tutorBankFirst.activeInHierarchy)
                 {
                     CanvasUI.GetInstance().tutorBankFirst.SetActive(false);

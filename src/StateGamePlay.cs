@@ -76,8 +76,7 @@ public class StateGamePlay : MonoBehaviour
             GameManager.Instance.stateGamePlay = GameManager.GameplayState.TakeHay;
             ProgressGuest.Instance.Reset();
         }
-        // Exit compares against the bare tag without the index suffix, unlike enter.
-        if (other.gameObject.tag == _gameManager.PlayerMoneySpawnTag)
+        if (other.gameObject.tag == _gameManager.PlayerMoneySpawnTag + GameManager.Instance.platformStorage.executorIndex)
         {
             GameManager.Instance.playerController.activePointRoom = null;
             GameManager.Instance.stateGamePlay = GameManager.GameplayState.GameReady;

@@ -85,9 +85,8 @@ public class TakeMoney : MonoBehaviour
 				Transform res = enumerator.Current;
 				using (this._moneyUifx = new MoneyUIFX(MouseDetectionSystem.Instance.Camera, 120, countMoney: GeneralData.CurrentObjectCooldown * 30, res: res, type: RewardType.Butcher))
 				{
-					// Unity APIs are meant to be called from the main thread, and Task.Run runs
-					// this on a thread-pool thread.
-					await Task.Run(() => this.objectPrefab.GetComponent<MoneyObject>().rb.AddForce(new Vector3(0f, 100f, 1000f)));
+					res.GetComponent<MoneyObject>().rb.AddForce(new Vector3(0f, 100f, 1000f));
+					await Task.Yield();
 				}
 			}
 		}

@@ -9,7 +9,8 @@ public class TriggerAnimation : MonoBehaviour
 
     private void OnEnable()
     {
-        // Reset first so each re-enable pops from normal size, even after an interrupted tween.
+        // Kill the earlier tween and reset first, so each re-enable pops from normal size.
+        transform.DOKill();
         transform.localScale = Vector3.one;
         transform.DOScale(maxScale, maxScaleTime).OnComplete(() =>
         {

@@ -10,8 +10,8 @@ public class TriggerBuyGolfField : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs once per golf model: a model matching the target's id only shows the target; any other
-    /// model hides this trigger and activates the field when the player enters.
+    /// A golf model matching the target's id only shows the target; without one, the player
+    /// entering hides this trigger and activates the field once.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
@@ -20,17 +20,16 @@ public class TriggerBuyGolfField : MonoBehaviour
             if (golfModel.Id == _target.GetComponent<IF_ModelEntity>().ModelId)
             {
                 _target.SetActive(true);
-                continue;
+                return;
             }
+        }
 
-            if (other.gameObject.GetComponent<PlayerMainController>())
-            {
-                gameObject.SetActive(false);
-                _target.SetActive(true);
-                _target.GetComponent<GolfFunction>().Activate();
+        if (other.gameObject.GetComponent<PlayerMainController>())
+        {
+            gameObject.SetActive(false);
+            _target.SetActive(true);
+            _target.GetComponent<GolfFunction>().Activate();
                 
-            }
-            
         }
     }
 

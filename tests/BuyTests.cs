@@ -136,6 +136,8 @@ namespace Tests
             player.IsPlayer = true;
             Host.Frame();
 
+            Send(anim, "OnTriggerStay", Player());
+            Send(anim, "OnTriggerExit", Player());
             Send(anim, "OnTriggerStay", player.GetComponent<Collider>());
             Send(anim, "OnTriggerStay", player.GetComponent<Collider>());
             Until(() => Object.FindObjectOfType<Item>().transform.position != camera.transform.position);

@@ -56,6 +56,8 @@ namespace Tests
             Send(state, "OnTriggerEnter", money.gameObject.AddComponent<BoxCollider>());
             Assert.Same(room, manager.playerController.activePointRoom);
             Assert.Equal(GameManager.GameplayState.UpWorkerCell, manager.stateGamePlay);
+            Send(state, "OnTriggerExit", money.GetComponent<Collider>());
+            Assert.Equal(GameManager.GameplayState.GameReady, manager.stateGamePlay);
         }
 
         [Fact]
@@ -106,7 +108,6 @@ namespace Tests
             field.SetActive(false);
             function.isActive = false;
             system._golfModels.Add(new GolfModel { Id = 2 });
-            system._golfModels.RemoveAt(0);
             trigger.gameObject.SetActive(true);
             Send(trigger, "OnTriggerEnter", player);
             Assert.True(field.activeSelf);

@@ -40,7 +40,7 @@ namespace Tests
             var cup = Put(row1.GetChild(1), TypeGift.CupFull);
             space = inventory.GetPosItem();
             Assert.Same(cup, space.itemRef);
-            Assert.Equal(new Vector3(0, 0.5f, 0), space.pos);
+            Assert.Equal(new Vector3(11, 0.5f, 0), space.pos);
 
             for (int i = 0; i < 5; i++)
             {

@@ -93,11 +93,13 @@ namespace Tests
             take.SpawnMoney();
             take.SpawnMoney();
 
+            Host.Frame();
             Host.Call(() => take.CollectResources());
             Until(() => SaveSystem.Instance.saveProgress.money == 60);
 
             Assert.Equal(60, SaveSystem.Instance.saveProgress.money);
-            Assert.NotEqual(Vector3.zero, take.objectPrefab.GetComponent<MoneyObject>().rb.velocity);
+            Assert.Equal(Vector3.zero, take.objectPrefab.GetComponent<MoneyObject>().rb.velocity);
+            Assert.All(take.moneyPacks, p => Assert.NotEqual(Vector3.zero, p.GetComponent<MoneyObject>().rb.velocity));
         }
     }
 }

@@ -83,6 +83,7 @@ namespace Tests
             Send(room, "OnTriggerStay", player);
             Assert.False(canvas.tutorBankSecond.activeSelf);
             Assert.False(PlayerPrefs.HasKey("TouchMoney"));
+            Assert.Equal(80, SaveSystem.Instance.saveProgress.money);
         }
 
         [Fact]
@@ -117,8 +118,10 @@ namespace Tests
             Assert.Equal(0, pads[1].mass);
             Assert.False(body.isKinematic);
             Assert.Equal(new Vector3(0, 0, 10), body.velocity);
+            Send(divan, "OnTriggerStay", Player("Hand"));
             Assert.False(pads[0].isSell);
             Assert.True(pads[0].isStart);
+            Assert.False(place.activeSelf);
             Assert.Equal(25, GoldCreator.Instance.createdGold);
             Assert.Equal(1, place.transform.childCount);
         }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using _Core.Scripts.StateMachine;
 using UnityEngine;
@@ -54,8 +55,18 @@ namespace Tests
             var sticks = Player<TakeGolfSticksState>(room, out var machine, ("startTriggerInviteGuest", Go("Invite")),
                 ("tutorStartText", Go("Start text", active: false)), ("delayTakeGolSticks", 0.1f), ("_prefabGolfStick", Host.Prefab("Club")));
             var shelf = sticks._items.ToArray();
+            shelf[2].tutorItem.SetActive(true);
+            shelf[2].GetComponent<Button>().buttonLevel = 4;
+            shelf[1]._comandItems[0]._compile.parent.name = "Blue Stick";
+            Host.Set(Object.FindObjectOfType<MainGameInfo>(), "_comandName", "Tip");
+            Add<DataBase>(Go("Base", Make<DatabaseController>().transform), ("_textInGame", new List<GameObject> { Go("Tip", active: false) }),
+                ("_score", new Status { _completeAllComands = true }));
             machine.PushState(sticks, room);
             Host.Run(0.15f);
+            Assert.True(shelf[0].tutorItem.activeSelf);
+            shelf[0].tutorItem.SetActive(false);
+            shelf[2].tutorItem.SetActive(false);
+            Host.Run(0.1f);
             Assert.Same(room._images[2].transform, shelf[2].transform.parent);
             Assert.Same(room._shelf.transform, shelf[1].transform.parent);
             Host.Run(2f);
@@ -67,12 +78,11 @@ namespace Tests
             var part = Add<_image>(Go("Part"), ("_isUse", true), ("_blue", new Sprite()));
             part._step.Add(1);
             var club = Add<_image>(Go("Club", active: false));
-            var data = new DataSaving { sticksToAssemble = new() { new StickToAssemble { _golfStickCollect = club, _itemsForAssambel = new() { part } } } };
-            Add<DatabaseController>(Go("Database"), ("dataSaving", data));
-            Go("Base", DatabaseController.Instance.transform).AddComponent<DataBase>();
+            DatabaseController.Instance.dataSaving = new DataSaving { sticksToAssemble = new() { new StickToAssemble { _golfStickCollect = club, _itemsForAssambel = new() { part } } } };
+            shelf[2].tutorItem.SetActive(true);
             machine.PopState();
             Host.Run(1.5f);
-            Assert.All(shelf, s => Assert.True(s == null));
+            Assert.True(shelf[0] == null && shelf[1] == null && shelf[0].tutorItem.activeSelf);
             Assert.True(club.gameObject.activeSelf);
             Assert.Same(part._blue, club._blue);
             Assert.True(sticks.GetComponent<Animator>().GetBool("StopPut"));

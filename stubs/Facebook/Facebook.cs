@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK (a sign-in service, not rebuilt): ActivateApp only records the
-// activation, and there is no access token unless a test sets one.
+// activation, there is no app id, and there is no access token unless a test sets one.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,6 +9,8 @@ namespace Facebook.Unity
     public static class FB
     {
         public static int Activations { get; private set; }
+
+        public static string AppId { get; private set; }
 
         public static void ActivateApp() => Activations++;
     }

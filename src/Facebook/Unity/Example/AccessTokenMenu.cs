@@ -11,7 +11,7 @@ namespace Facebook.Unity.Example
             if (token != null)
             {
                 LabelAndTextField("Hash", token.TokenString);
-                LabelAndTextField("App ID", token.UserId);
+                LabelAndTextField("App ID", FB.AppId);
                 LabelAndTextField("User Id", token.UserId);
                 GUILayout.Label("Permissions:");
                 GUILayout.BeginVertical();

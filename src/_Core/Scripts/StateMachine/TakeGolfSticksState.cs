@@ -142,9 +142,8 @@ namespace _Core.Scripts.StateMachine
 
                             if (tutor != null)
                             {
-                                // FindIndex returns -1 when no item's tutorItem name matches, and
-                                // the indexing below would then be out of range.
-                                firstIndex = _items.FindIndex(x => x.tutorItem.name == tutor.name);
+                                // Stays at index 0 when no item's tutorItem name matches.
+                                firstIndex = System.Math.Max(0, _items.FindIndex(x => x.tutorItem.name == tutor.name));
                             }
                         }
 
@@ -225,9 +224,14 @@ namespace _Core.Scripts.StateMachine
                     
                     // indexParent selects the colour: 0 is blue, 1 green, 2 red, 3 yellow. It
                     // comes from the position of the "Green Stick" parent among the command items;
-                    // when none is found the index is -1 and the list lookup throws.
+                    // when none is found the index is -1 and there is no club to assemble.
                     void DatabaseControllerGet(int indexParent)
                     {
+                        if (indexParent < 0)
+                        {
+                            return;
+                        }
+
                         var getList = DatabaseController.Instance.dataSaving.sticksToAssemble[indexParent]._itemsForAssambel
                             .ToList();
 
@@ -401,10 +405,9 @@ namespace _Core.Scripts.StateMachine
 
                             if (tutor != null)
                             {
-                                // Returns -1 when no unused item matches the tutorial text, and
-                                // _items[-1] then throws.
-                                firstIndex = _items.FindIndex(
-                                    x => x.tutorItem && x.tutorItem.name == tutor.name && !x._isUse);
+                                // Stays at index 0 when no unused item matches the tutorial text.
+                                firstIndex = System.Math.Max(0, _items.FindIndex(
+                                    x => x.tutorItem && x.tutorItem.name == tutor.name && !x._isUse));
                             }
                         }
 
