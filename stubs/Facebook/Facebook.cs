@@ -10,7 +10,7 @@ namespace Facebook.Unity
     {
         public static int Activations { get; private set; }
 
-        public static string AppId { get; private set; }
+        public static string AppId => string.Empty;
 
         public static void ActivateApp() => Activations++;
     }
