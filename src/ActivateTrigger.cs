@@ -1,9 +1,7 @@
 using UnityEngine;
 
-// Token: 0x02000040 RID: 64
 public class ActivateTrigger : MonoBehaviour
 {
-	// Token: 0x060001D5 RID: 469 RVA: 0x35B69C File Offset: 0x35B69C
 	private void Start()
 	{
 		LockedPosition component = base.GetComponent<LockedPosition>();
@@ -29,7 +27,6 @@ public class ActivateTrigger : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060001D6 RID: 470 RVA: 0x35B72C File Offset: 0x35B72C
 	private void OnTriggerEnter(Collider other)
 	{
 		// Only the player toggles the card. A null Card is skipped.
@@ -48,7 +45,6 @@ public class ActivateTrigger : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060001D7 RID: 471 RVA: 0x35B7E0 File Offset: 0x35B7E0
 	private void OnTriggerExit(Collider other)
 	{
 		bool flag = other.GetComponent<Guest>() != null;
@@ -66,10 +62,8 @@ public class ActivateTrigger : MonoBehaviour
 		}
 	}
 
-	// Token: 0x040000C3 RID: 195
 	[SerializeField]
 	private GameObject Card;
 
-	// Token: 0x040000C4 RID: 196
 	public bool IsTutor;
 }

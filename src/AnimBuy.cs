@@ -2,16 +2,13 @@ using System.Threading.Tasks;
 using DG.Tweening;
 using UnityEngine;
 
-// Token: 0x02000043 RID: 67
 public class AnimBuy : MonoBehaviour
 {
-	// Token: 0x060001DF RID: 479 RVA: 0x35C040 File Offset: 0x35C040
 	private void Start()
 	{
 		this._buyPlacement = base.GetComponent<BuyPlacement>();
 	}
 
-	// Token: 0x060001E0 RID: 480 RVA: 0x35C0A8 File Offset: 0x35C0A8
 	private async void OnTriggerStay(Collider other)
 	{
 		// Only the player starts a coin flight. Other colliders entering the trigger are ignored.
@@ -57,7 +54,6 @@ public class AnimBuy : MonoBehaviour
 		}
 	}
 
-	// Token: 0x060001E1 RID: 481 RVA: 0x35C1A8 File Offset: 0x35C1A8
 	private void OnTriggerExit(Collider other)
 	{
 		bool flag = other.GetComponent<Guest>() != null && other.GetComponent<Guest>().IsPlayer && this._isTrig;
@@ -67,22 +63,16 @@ public class AnimBuy : MonoBehaviour
 		}
 	}
 
-	// Token: 0x040000C9 RID: 201
 	[SerializeField]
 	private GameObject moneyPrefab;
 
-	// Token: 0x040000CA RID: 202
 	private int _delta;
 
-	// Token: 0x040000CB RID: 203
 	private int _timer;
 
-	// Token: 0x040000CC RID: 204
 	private int _timer2;
 
-	// Token: 0x040000CD RID: 205
 	private bool _isTrig;
 
-	// Token: 0x040000CE RID: 206
 	private BuyPlacement _buyPlacement;
 }

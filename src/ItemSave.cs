@@ -1,9 +1,7 @@
 using UnityEngine;
 
-// Token: 0x0200003F RID: 63
 public partial class ItemSave : MonoBehaviour
 {
-	// Token: 0x060001D1 RID: 465 RVA: 0x373C44 File Offset: 0x373C44
 	private void Start()
 	{
 		// This only runs while the first child is inactive, meaning the item has not been spawned
@@ -27,7 +25,6 @@ public partial class ItemSave : MonoBehaviour
 		}
 	}
 
-	// Token: 0x040000C2 RID: 194
 	[SerializeField]
 	private PointRoom _pointRoom;
 
