@@ -4,40 +4,34 @@ public class ActivateTrigger : MonoBehaviour
 {
 	private void Start()
 	{
-		LockedPosition component = base.GetComponent<LockedPosition>();
-		ItemSave component2 = base.GetComponent<ItemSave>();
+		LockedPosition lockedPosition = base.GetComponent<LockedPosition>();
+		ItemSave itemSave = base.GetComponent<ItemSave>();
 		// A non-tutorial card starts hidden unless the slot is already unlocked.
-		bool flag = !this.IsTutor && this.Card != null && !component.IsUnock;
-		if (flag)
+		if (!this.IsTutor && this.Card != null && !lockedPosition.IsUnock)
 		{
 			this.Card.SetActive(false);
 		}
 		// Missing PlayerPrefs keys read as 0, so a fresh save hides the tutorial card (0 >= 0).
-		bool flag2 = this.IsTutor && this.Card != null && PlayerPrefs.GetInt("Tutor") >= PlayerPrefs.GetInt("Zone");
-		if (flag2)
+		if (this.IsTutor && this.Card != null && PlayerPrefs.GetInt("Tutor") >= PlayerPrefs.GetInt("Zone"))
 		{
 			this.Card.SetActive(false);
 		}
-		bool isUnock = component.IsUnock;
-		if (isUnock)
+		if (lockedPosition.IsUnock)
 		{
 			// An unlocked slot is restored and marked busy at startup.
-			component.IsUnlock();
-			component2.Busy();
+			lockedPosition.IsUnlock();
+			itemSave.Busy();
 		}
 	}
 
 	private void OnTriggerEnter(Collider other)
 	{
 		// Only the player toggles the card. A null Card is skipped.
-		bool flag = other.GetComponent<Guest>() != null;
-		if (flag)
+		if (other.GetComponent<Guest>() != null)
 		{
-			bool isPlayer = other.GetComponent<Guest>().IsPlayer;
-			if (isPlayer)
+			if (other.GetComponent<Guest>().IsPlayer)
 			{
-				bool flag2 = this.Card != null;
-				if (flag2)
+				if (this.Card != null)
 				{
 					this.Card.SetActive(true);
 				}
@@ -47,14 +41,11 @@ public class ActivateTrigger : MonoBehaviour
 
 	private void OnTriggerExit(Collider other)
 	{
-		bool flag = other.GetComponent<Guest>() != null;
-		if (flag)
+		if (other.GetComponent<Guest>() != null)
 		{
-			bool isPlayer = other.GetComponent<Guest>().IsPlayer;
-			if (isPlayer)
+			if (other.GetComponent<Guest>().IsPlayer)
 			{
-				bool flag2 = this.Card != null;
-				if (flag2)
+				if (this.Card != null)
 				{
 					this.Card.SetActive(false);
 				}

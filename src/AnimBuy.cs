@@ -12,33 +12,29 @@ public class AnimBuy : MonoBehaviour
 	private async void OnTriggerStay(Collider other)
 	{
 		// Only the player starts a coin flight. Other colliders entering the trigger are ignored.
-		bool flag = other.GetComponent<Guest>() == null || !other.GetComponent<Guest>().IsPlayer;
-		if (!flag)
+		if (other.GetComponent<Guest>() != null && other.GetComponent<Guest>().IsPlayer)
 		{
-			bool flag2 = !this._isTrig;
-			if (flag2)
+			if (!this._isTrig)
 			{
 				// The flag is set before the first await, so repeated stay callbacks spawn nothing
 				// until OnTriggerExit clears it. The result is one coin per visit.
 				this._isTrig = true;
-				GameObject g;
+				GameObject coin;
 				// This checks _delta before the increment below. When it is 200, 401, 602 and so
 				// on, the coin spawns 3 units above this point. Otherwise it spawns at the camera.
-				bool flag3 = !(this._delta % 201 == 200);
-				if (flag3)
+				if (this._delta % 201 != 200)
 				{
-					g = UnityEngine.Object.Instantiate<GameObject>(this.moneyPrefab, Camera.main.transform.position, this.moneyPrefab.transform.rotation);
+					coin = UnityEngine.Object.Instantiate<GameObject>(this.moneyPrefab, Camera.main.transform.position, this.moneyPrefab.transform.rotation);
 				}
 				else
 				{
-					g = UnityEngine.Object.Instantiate<GameObject>(this.moneyPrefab, base.transform.position + new Vector3(0f, 3f, 0f), this.moneyPrefab.transform.rotation);
+					coin = UnityEngine.Object.Instantiate<GameObject>(this.moneyPrefab, base.transform.position + new Vector3(0f, 3f, 0f), this.moneyPrefab.transform.rotation);
 				}
 				this._timer = 0;
 				this._timer2 = 0;
 				// The wait is 275 ms when the new _delta is 500, 1500 and so on, and 350 ms
 				// otherwise.
-				bool flag4 = ++this._delta % 1000 == 500;
-				if (flag4)
+				if (++this._delta % 1000 == 500)
 				{
 					await Task.Delay(275);
 				}
@@ -46,18 +42,15 @@ public class AnimBuy : MonoBehaviour
 				{
 					await Task.Delay(350);
 				}
-				GameObject b = g;
-				b.transform.DOJump(Singletone<Inventory>.Instance.moneyArrow.transform.position, 5f, 1, 1.25f, false);
+				coin.transform.DOJump(Singletone<Inventory>.Instance.moneyArrow.transform.position, 5f, 1, 1.25f, false);
 				await Task.Delay(1000);
-				b = null;
 			}
 		}
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
-		bool flag = other.GetComponent<Guest>() != null && other.GetComponent<Guest>().IsPlayer && this._isTrig;
-		if (flag)
+		if (other.GetComponent<Guest>() != null && other.GetComponent<Guest>().IsPlayer && this._isTrig)
 		{
 			this._isTrig = false;
 		}

@@ -23,9 +23,9 @@ public class AnimGolfChip : MonoBehaviour
 	{
 		// The animation loops while the guest follows its spline.
 		base.GetComponent<Animator>().SetBool("Loop", true);
-		SplineFollower component = base.GetComponent<SplineFollower>();
-		component.enabled = true;
-		component.follow = true;
+		SplineFollower follower = base.GetComponent<SplineFollower>();
+		follower.enabled = true;
+		follower.follow = true;
 		(base.GetComponent<WalkAgentManager>() ?? base.gameObject.AddComponent<WalkAgentManager>()).playOnEnable = false;
 	}
 
