@@ -53,15 +53,11 @@ public class SystemCuteGrass : MonoBehaviour
 		else if (this.CurrentCountGame == 0f)
 		{
 			// On the first round, resource counts above zero are reset to 0.
-			using (IEnumerator<InventoryResourceItem> enumerator = this._inventorySystem.inventoryResourceItems.GetEnumerator())
+			foreach (InventoryResourceItem item in this._inventorySystem.inventoryResourceItems)
 			{
-				while (enumerator.MoveNext())
+				if (item.countInInventory > 0)
 				{
-					InventoryResourceItem item = enumerator.Current;
-					if (item.countInInventory > 0)
-					{
-						item.countInInventory = 0;
-					}
+					item.countInInventory = 0;
 				}
 			}
 			for (int k = 0; k < this._spawnHay.childCount - 1; k++)
@@ -80,18 +76,12 @@ public class SystemCuteGrass : MonoBehaviour
 		}
 		if (GeneralData.BallCreateStateGame == GameState.start)
 		{
-			using (List<Transform>.Enumerator enumerator3 = this._grassTriggers.GetEnumerator())
+			foreach (Transform grassCollider in this._grassTriggers)
 			{
-				while (enumerator3.MoveNext())
+				// Only colliders with z scale at most 1 are reset; larger ones keep their size.
+				if (grassCollider.localScale.z <= 1f)
 				{
-					Transform grassCollider = enumerator3.Current;
-					Transform transform = grassCollider.transform;
-					// Only colliders with z scale at most 1 are reset; larger ones keep their
-					// size.
-					if (transform.localScale.z <= 1f)
-					{
-						transform.localScale = new Vector3(transform.localScale.x, transform.localScale.y, this.startSize);
-					}
+					grassCollider.localScale = new Vector3(grassCollider.localScale.x, grassCollider.localScale.y, this.startSize);
 				}
 			}
 			// With the ball game at start, the respawn timer starts at 1 instead of 8, so
@@ -112,33 +102,33 @@ public class SystemCuteGrass : MonoBehaviour
 	{
 		this._lastriggerGrass = null;
 		this._startCounttriggerGrass = 1;
-		int num = 0;
+		int triggerIndex = 0;
 		if (base.transform.GetComponentInParent<TypeLayer>().startRotationLayer)
 		{
-			foreach (Transform grassCollider2 in this._grassTriggers)
+			foreach (Transform grassCollider in this._grassTriggers)
 			{
 				// The z scale is divided by a counter that starts at 1, so collider n gets plane z
 				// / (n + 1); with plane z 3, that is 3, then 1.5, then 1.
-				float num2 = this._planeTr.localScale.z / (float)this._startCounttriggerGrass;
-				Transform parent = grassCollider2.transform.parent;
-				GameObject gameObject = UnityEngine.Object.Instantiate(this._prefabTriggerGrass, this._planeTr.GetChild(0));
-				gameObject.tag = this._planeTr.GetChild(0).tag;
-				TriggerGrass component = gameObject.GetComponent<TriggerGrass>();
-				component._systemCuteGrass = this;
-				parent.localScale = new Vector3(parent.localScale.x, parent.localScale.y, num2);
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				// Offset from -1 grows with the counter: with num2 = 1.5 and counter 2, d = -1 + 2
-				// * 0.5025 = 0.005.
-				float d = -1f + (float)this._startCounttriggerGrass * (num2 * 0.1f * 3.35f);
-				gameObject.transform.localPosition = new Vector3((num == 0) ? 170f : 0f, 120f, (num == 0) ? 0.35f : d);
-				component.type = ((num == 0) ? CutType.Horizontal : CutType.Vertical);
-				component.transform.GetChild(0).gameObject.SetActive((num == 1) ? true : false);
-				// Indexes _grassTriggers by num, which matches the loop position because num
-				// starts at 0 and rises once per item.
-				this._grassTriggers[num].transform.localPosition = new Vector3(this._grassTriggers[num].transform.localPosition.x, this._grassTriggers[num].transform.localPosition.y, d);
-				this._lastriggerGrass = gameObject;
+				float scaleZ = this._planeTr.localScale.z / this._startCounttriggerGrass;
+				Transform parent = grassCollider.transform.parent;
+				GameObject trigger = UnityEngine.Object.Instantiate(this._prefabTriggerGrass, this._planeTr.GetChild(0));
+				trigger.tag = this._planeTr.GetChild(0).tag;
+				TriggerGrass triggerGrass = trigger.GetComponent<TriggerGrass>();
+				triggerGrass._systemCuteGrass = this;
+				parent.localScale = new Vector3(parent.localScale.x, parent.localScale.y, scaleZ);
+				trigger.transform.localScale = new Vector3(1f, 1f, 1f);
+				// Offset from -1 grows with the counter: with scaleZ = 1.5 and counter 2, the offset is
+				// -1 + 2 * 0.5025 = 0.005.
+				float offsetZ = -1f + this._startCounttriggerGrass * (scaleZ * 0.1f * 3.35f);
+				trigger.transform.localPosition = new Vector3((triggerIndex == 0) ? 170f : 0f, 120f, (triggerIndex == 0) ? 0.35f : offsetZ);
+				triggerGrass.type = ((triggerIndex == 0) ? CutType.Horizontal : CutType.Vertical);
+				triggerGrass.transform.GetChild(0).gameObject.SetActive(triggerIndex == 1);
+				// Indexes _grassTriggers by triggerIndex, which matches the loop position because
+				// triggerIndex starts at 0 and rises once per item.
+				this._grassTriggers[triggerIndex].transform.localPosition = new Vector3(this._grassTriggers[triggerIndex].transform.localPosition.x, this._grassTriggers[triggerIndex].transform.localPosition.y, offsetZ);
+				this._lastriggerGrass = trigger;
 				this._startCounttriggerGrass++;
-				num++;
+				triggerIndex++;
 			}
 		}
 		else
@@ -146,23 +136,23 @@ public class SystemCuteGrass : MonoBehaviour
 			foreach (Transform grassCollider in this._grassTriggers)
 			{
 				// As above, with 0.2 added to the plane z before dividing.
-				float num3 = (this._planeTr.localScale.z + 0.2f) / (float)this._startCounttriggerGrass;
-				Transform parent2 = grassCollider.transform.parent;
-				GameObject gameObject2 = UnityEngine.Object.Instantiate(this._prefabTriggerGrass, this._planeTr.GetChild(0));
-				gameObject2.tag = this._planeTr.GetChild(0).tag;
-				TriggerGrass component2 = gameObject2.GetComponent<TriggerGrass>();
-				component2._systemCuteGrass = this;
-				parent2.localScale = new Vector3(parent2.localScale.x, parent2.localScale.y, num3);
-				gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
+				float scaleZ = (this._planeTr.localScale.z + 0.2f) / this._startCounttriggerGrass;
+				Transform parent = grassCollider.transform.parent;
+				GameObject trigger = UnityEngine.Object.Instantiate(this._prefabTriggerGrass, this._planeTr.GetChild(0));
+				trigger.tag = this._planeTr.GetChild(0).tag;
+				TriggerGrass triggerGrass = trigger.GetComponent<TriggerGrass>();
+				triggerGrass._systemCuteGrass = this;
+				parent.localScale = new Vector3(parent.localScale.x, parent.localScale.y, scaleZ);
+				trigger.transform.localScale = new Vector3(1f, 1f, 1f);
 				// The first round starts the offset at 0.2, later rounds at 0.1.
-				float d2 = ((this.CurrentCountGame == 1f) ? 0.2f : 0.1f) + (float)this._startCounttriggerGrass * (num3 * 0.1f * 3.35f);
-				gameObject2.transform.localPosition = new Vector3((num == 0) ? 170f : 0f, 120f, (num == 0) ? 0.35f : d2);
-				component2.type = ((num == 0) ? CutType.Horizontal : CutType.Vertical);
-				component2.transform.GetChild(0).gameObject.SetActive((num == 1) ? true : false);
-				this._grassTriggers[num].transform.localPosition = new Vector3(this._grassTriggers[num].transform.localPosition.x, this._grassTriggers[num].transform.localPosition.y, d2);
-				this._lastriggerGrass = gameObject2;
+				float offsetZ = ((this.CurrentCountGame == 1f) ? 0.2f : 0.1f) + this._startCounttriggerGrass * (scaleZ * 0.1f * 3.35f);
+				trigger.transform.localPosition = new Vector3((triggerIndex == 0) ? 170f : 0f, 120f, (triggerIndex == 0) ? 0.35f : offsetZ);
+				triggerGrass.type = ((triggerIndex == 0) ? CutType.Horizontal : CutType.Vertical);
+				triggerGrass.transform.GetChild(0).gameObject.SetActive(triggerIndex == 1);
+				this._grassTriggers[triggerIndex].transform.localPosition = new Vector3(this._grassTriggers[triggerIndex].transform.localPosition.x, this._grassTriggers[triggerIndex].transform.localPosition.y, offsetZ);
+				this._lastriggerGrass = trigger;
 				this._startCounttriggerGrass++;
-				num++;
+				triggerIndex++;
 			}
 		}
 	}
@@ -198,11 +188,11 @@ public class SystemCuteGrass : MonoBehaviour
 	/// </summary>
 	public void CuttFieldStart()
 	{
-		foreach (Transform transform in this._grassTriggers)
+		foreach (Transform grassCollider in this._grassTriggers)
 		{
 			this._startSize = new Vector3(this._startSize.x, this._startSize.y, this._startSize.z - 0.01f / (this.CurrentCountGame * 10f));
 			this._field.transform.localPosition = this._startSize;
-			transform.localScale = transform.localScale / (this.CurrentCountGame * 10f);
+			grassCollider.localScale = grassCollider.localScale / (this.CurrentCountGame * 10f);
 		}
 		this._field.transform.localPosition = new Vector3(0f, 120f, -0.10815f);
 		this._startSize = new Vector3(this._startSize.x, this._startSize.y, this._startSize.z - 0.01f / (this.CurrentCountGame * 10f));
