@@ -27,8 +27,8 @@ public class TakeMoney : MonoBehaviour
 			for (int j = 0; j < this.numberOfObjectsX; j++)
 			{
 				// With 4 columns and spacing 1, x goes -1.5, -0.5, 0.5, 1.5.
-				Vector3 vector = new Vector3(((float)j + 0.5f - (float)this.numberOfObjectsX / 2f) * this.objectSpacingX, 0f, ((float)i + 0.5f - (float)this.numberOfObjectsZ / 2f) * this.objectSpacingZ);
-				this.PosSpaces.Add(vector);
+				Vector3 position = new Vector3((j + 0.5f - this.numberOfObjectsX / 2f) * this.objectSpacingX, 0f, (i + 0.5f - this.numberOfObjectsZ / 2f) * this.objectSpacingZ);
+				this.PosSpaces.Add(position);
 			}
 		}
 	}
@@ -45,19 +45,16 @@ public class TakeMoney : MonoBehaviour
 	public void SpawnMoney()
 	{
 		// Cell number inside the current layer; with a 2 x 3 grid, pack 7 is in cell 1 of layer 1.
-		int num = this.moneyPacks.Count % (this.numberOfObjectsZ * this.numberOfObjectsX);
-		int num2 = (this.numberOfObjectsZ * this.numberOfObjectsX - 1) / 2;
+		int cell = this.moneyPacks.Count % (this.numberOfObjectsZ * this.numberOfObjectsX);
 		// Layer number; integer division means a layer rises only after it holds all X * Z packs.
 		this.Row = this.moneyPacks.Count / (this.numberOfObjectsZ * this.numberOfObjectsX);
-		Vector3 vector = new Vector3(((float)num % (float)this.numberOfObjectsX + 0.5f - (float)this.numberOfObjectsX / 2f) * this.objectSpacingX, 0f + (float)this.Row * this.objectSpacingY, ((float)(num / this.numberOfObjectsX) + 0.5f - (float)this.numberOfObjectsZ / 2f) * this.objectSpacingZ);
-		GameObject original = this.objectPrefab;
-		Transform moneyTransformCounter = this.moneyTransformCounter;
-		GameObject gameObject = UnityEngine.Object.Instantiate(original, new Vector3(moneyTransformCounter.transform.position.x, moneyTransformCounter.transform.position.y + (float)this.Row, moneyTransformCounter.transform.position.z), Quaternion.identity, moneyTransformCounter);
-		gameObject.GetComponent<MoneyObject>().Root = this;
+		Vector3 position = new Vector3((cell % this.numberOfObjectsX + 0.5f - this.numberOfObjectsX / 2f) * this.objectSpacingX, this.Row * this.objectSpacingY, (cell / this.numberOfObjectsX + 0.5f - this.numberOfObjectsZ / 2f) * this.objectSpacingZ);
+		GameObject moneyPack = UnityEngine.Object.Instantiate(this.objectPrefab, new Vector3(this.moneyTransformCounter.position.x, this.moneyTransformCounter.position.y + this.Row, this.moneyTransformCounter.position.z), Quaternion.identity, this.moneyTransformCounter);
+		moneyPack.GetComponent<MoneyObject>().Root = this;
 		// The spawn position above is replaced by this local grid position.
-		gameObject.transform.localPosition = vector;
-		gameObject.transform.localRotation = Quaternion.identity;
-		this.moneyPacks.Add(gameObject.transform);
+		moneyPack.transform.localPosition = position;
+		moneyPack.transform.localRotation = Quaternion.identity;
+		this.moneyPacks.Add(moneyPack.transform);
 	}
 
 	/// <summary>
@@ -77,22 +74,13 @@ public class TakeMoney : MonoBehaviour
 	/// </summary>
 	public async void CollectResources()
 	{
-		List<Transform>.Enumerator enumerator = this.moneyPacks.GetEnumerator();
-		try
+		foreach (Transform res in this.moneyPacks)
 		{
-			while (enumerator.MoveNext())
+			using (this._moneyUifx = new MoneyUIFX(MouseDetectionSystem.Instance.Camera, 120, countMoney: GeneralData.CurrentObjectCooldown * 30, res: res, type: RewardType.Butcher))
 			{
-				Transform res = enumerator.Current;
-				using (this._moneyUifx = new MoneyUIFX(MouseDetectionSystem.Instance.Camera, 120, countMoney: GeneralData.CurrentObjectCooldown * 30, res: res, type: RewardType.Butcher))
-				{
-					res.GetComponent<MoneyObject>().rb.AddForce(new Vector3(0f, 100f, 1000f));
-					await Task.Yield();
-				}
+				res.GetComponent<MoneyObject>().rb.AddForce(new Vector3(0f, 100f, 1000f));
+				await Task.Yield();
 			}
-		}
-		finally
-		{
-			enumerator.Dispose();
 		}
 	}
 
