@@ -33,14 +33,14 @@ public class SpawnRandomGuest : MonoBehaviour
         ActiveGreenSticman();
         ActiveGolfStick();
         // Each loop keeps only the last entry of its storage list in slot 0 or 1.
-        foreach (var VARIABLE in GameManager.Instance.platformStorage.GolfSticColor)
+        foreach (var color in GameManager.Instance.platformStorage.GolfSticColor)
         {
-            _golfFormMat[0] = VARIABLE;
+            _golfFormMat[0] = color;
         }
 
-        foreach (var VARIABLE in GameManager.Instance.platformStorage.GolfSticColorFirstPhase)
+        foreach (var color in GameManager.Instance.platformStorage.GolfSticColorFirstPhase)
         {
-            _golfFormMat[1] = VARIABLE;
+            _golfFormMat[1] = color;
         }
         // Activates one random body type; earlier activations are not undone.
         typeSticman[Random.Range(0, typeSticman.Length)].SetActive(true);
@@ -51,14 +51,12 @@ public class SpawnRandomGuest : MonoBehaviour
     {
         // Green stickman targets alternate between list indices 1 and 2; doneCloth cycles 0 and 1
         // to pick between them.
-        int[] indexForSickman = {1, 2};
-        List<int> list = new List<int>(indexForSickman);
-        var result = list;
+        int[] indexForStickman = {1, 2};
         List<GameObject> bageRef = new List<GameObject>();
         List<GameObject> ornamentRef = new List<GameObject>();
-        foreach (var VARIABLE in _meshObjects)
+        foreach (var meshObject in _meshObjects)
         {
-            var count = VARIABLE.materials.Length;
+            var count = meshObject.materials.Length;
             var materials = new List<Material>();
             
             for (int j = 0; j < count; j++)
@@ -76,19 +74,19 @@ public class SpawnRandomGuest : MonoBehaviour
                 {
                     // Child 0 holds the badge and child 1 the ornament, on the stickman picked by
                     // doneCloth.
-                    _greenStics[result[doneCloth]].gameObject.transform.GetChild(0).gameObject.SetActive(true);
-                    bageRef.Add(_greenStics[result[doneCloth]].gameObject);
+                    _greenStics[indexForStickman[doneCloth]].gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                    bageRef.Add(_greenStics[indexForStickman[doneCloth]].gameObject);
                 }
                 if (mat1.name.Contains("Ornament") )
                 {
-                    _greenStics[result[doneCloth]].gameObject.transform.GetChild(1).gameObject.SetActive(true);
-                    ornamentRef.Add(_greenStics[result[doneCloth]].gameObject);
+                    _greenStics[indexForStickman[doneCloth]].gameObject.transform.GetChild(1).gameObject.SetActive(true);
+                    ornamentRef.Add(_greenStics[indexForStickman[doneCloth]].gameObject);
                 }
-                VARIABLE.gameObject.SetActive(true);
-                VARIABLE.material = mat1;
+                meshObject.gameObject.SetActive(true);
+                meshObject.material = mat1;
                 // The renderer gets the materials chosen so far for this mesh, so the last write
                 // for each stickman wins.
-                _greenStics[result[doneCloth]].meshRenderer.materials=materials.ToArray();
+                _greenStics[indexForStickman[doneCloth]].meshRenderer.materials=materials.ToArray();
 
                 // Moves the toggle between 0 and 1, sending the next material to the other
                 // stickman.
@@ -109,32 +107,30 @@ public class SpawnRandomGuest : MonoBehaviour
         // Only the first stickman that received a badge stays active; the others are switched off.
         if (bageRef.Count > 0)
         {
-            var newBage = bageRef;
-            for (int i = 0; i < newBage.Count; i++)
+            for (int i = 0; i < bageRef.Count; i++)
             {
                 if (i==0)
                 {
-                    newBage[i].gameObject.SetActive(true);
+                    bageRef[i].gameObject.SetActive(true);
                 }
                 else
                 {
-                    newBage[i].gameObject.SetActive(false);
+                    bageRef[i].gameObject.SetActive(false);
                 }
             }
         }
         // Same rule for ornaments. This can switch off a stickman that the badge pass kept active.
         if (ornamentRef.Count > 0)
         {
-            var newOrnament= ornamentRef;
-            for (int i = 0; i <newOrnament.Count; i++)
+            for (int i = 0; i < ornamentRef.Count; i++)
             {
                 if (i==0)
                 {
-                    newOrnament[i].gameObject.SetActive(true);
+                    ornamentRef[i].gameObject.SetActive(true);
                 }
                 else
                 {
-                    newOrnament[i].gameObject.SetActive(false);
+                    ornamentRef[i].gameObject.SetActive(false);
                 }
             }
         }

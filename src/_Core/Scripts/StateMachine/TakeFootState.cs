@@ -180,9 +180,9 @@ namespace _Core.Scripts.StateMachine
             _animator.SetBool("StopPut", false);
             // Turns off every compile component on the image slots, so none of them shows until
             // Put hides or swaps them.
-            foreach (var VARIABLE in _pointRoom._images)
+            foreach (var image in _pointRoom._images)
             {
-                VARIABLE._compile.enabled = false;
+                image._compile.enabled = false;
             }
 
             if (!PlayerPrefs.HasKey(_pointRoom._stopTutorText))

@@ -239,7 +239,7 @@ namespace _Core.Scripts.StateMachine
                         {
                             golfSticksImage =
                                 DatabaseController.Instance.dataSaving.sticksToAssemble[indexParent]._golfStickCollect;
-                            var getListFindItems = getList.FindAll(X => X._isUse);
+                            var getListFindItems = getList.FindAll(x => x._isUse);
                             for (int i = 0; i < getListFindItems.Count; i++)
                             {
                                 _image getItem = getList.Find(x => x._sprite == getListFindItems[i]._sprite);
@@ -295,10 +295,8 @@ namespace _Core.Scripts.StateMachine
 
                         // The compile move's last flag follows whether Take has moved a stick
                         // during this run.
-                        bool check = _isTake ? true : false;
-                        
                         _items[i].MoveItem(destination: _items[i]._comandItems[0]._compile, this,
-                            _items[i]._comandItems[0].gameObject, check);
+                            _items[i]._comandItems[0].gameObject, _isTake);
 
                         var parentItems = _items[i]._comandItems.Select(x => x._compile.parent).ToList();
 
