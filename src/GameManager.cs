@@ -165,7 +165,7 @@ public class GameManager : MonoBehaviour
 
 	public bool GetIsFreeCapactity()
 	{
-		return default(bool);
+		return false;
 	}
 
 	public void FreeFootQueue()
@@ -174,7 +174,7 @@ public class GameManager : MonoBehaviour
 
 	public int FreeFieldIndex()
 	{
-		return default(int);
+		return 0;
 	}
 
 	public void GuestAddField(List<Guest> guestMoveToFootSpace, TypePointRoom typePointRoom, SpaceFieldQueue[] spaceFieldQueue)

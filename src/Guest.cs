@@ -217,8 +217,7 @@ public partial class Guest : MonoBehaviour
 
     private void FindCurrentPos()
     {
-        var dd = splineComputer.Project(transform.position).percent;
-        _progressOnspline = dd;
+        _progressOnspline = splineComputer.Project(transform.position).percent;
         // Target runs 0.002 of the spline's percent ahead of the projection, e.g. 0.400 becomes
         // 0.402, so the guest keeps walking forward instead of sitting on its own point.
         _progressOnspline += 0.002f;

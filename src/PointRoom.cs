@@ -223,9 +223,9 @@ public class PointRoom : MonoBehaviour
                                 ForceMode.Impulse);
                         }
                         // Every item rechecks its state after one pad leaves the stack.
-                        foreach (var baseitemMove1 in all)
+                        foreach (var itemMove in all)
                         {
-                            baseitemMove1.CheckOneItem();
+                            itemMove.CheckOneItem();
                         }
 
                         GoldCreator.Instance.CreateGold(25, items[i].transform, items[i].transform.position);
@@ -345,11 +345,11 @@ public class PointRoom : MonoBehaviour
             return;
         }
 
-        var takeGuestCounty = typePointRoom == TypePointRoom.ClothPlace ? _everySticmanToClothPlace : takeGuestCount;
+        var guestsToTake = typePointRoom == TypePointRoom.ClothPlace ? _everySticmanToClothPlace : takeGuestCount;
         
         // The loop stops after the first popped state, so one guest at most is served per call
         // whatever the count.
-        for (int i = 0; i < takeGuestCounty; i++)
+        for (int i = 0; i < guestsToTake; i++)
         {
             if (_gameManager._Players.Count == 0)
             {

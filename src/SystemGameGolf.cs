@@ -26,7 +26,7 @@ public class SystemGameGolf : MonoBehaviour
 		this._ball.localEulerAngles = new Vector3(90f, 0f, 0f);
 		this._ball.transform.localScale = new Vector3(0.08f, 0.08f, 0.08f);
 		// actionPushball is set only after a ball exists.
-		this.actionPushball = new UnityAction(this.ForceBallToHole);
+		this.actionPushball = this.ForceBallToHole;
 	}
 
 	private void ForceBallToHole()

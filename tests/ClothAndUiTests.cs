@@ -140,7 +140,7 @@ namespace Tests
             Host.Frame();
             var outputs = converter.GetComponentsInChildren<ResourceOutput>();
             Assert.Equal(new[] { "1", "5.0", "50.00", "0" }, System.Array.ConvertAll(outputs, o => o.count.text));
-            Assert.Equal("100000.00000", converter.MoneyConvertVoid(100000));
+            Assert.Equal("100000.00000", converter.ConvertMoney(100000));
         }
     }
 }

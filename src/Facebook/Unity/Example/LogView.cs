@@ -23,10 +23,10 @@ namespace Facebook.Unity.Example
 
         protected void OnGUI()
         {
-            GUIStyle STYLE = new GUIStyle();
+            GUIStyle style = new GUIStyle();
             // The font size follows screen DPI, falling back to 16 when DPI is reported as 0.
-            STYLE.fontSize = Screen.dpi > 0 ? (int)Screen.dpi : 16;
-            MakeScrollableArea(events, Depth / MaxDepth, STYLE);
+            style.fontSize = Screen.dpi > 0 ? (int)Screen.dpi : 16;
+            MakeScrollableArea(events, Depth / MaxDepth, style);
         }
     }
 }

@@ -27,7 +27,7 @@ namespace _Core.Scripts.UI
             {
                 // If parsing fails, money stays 0, which formats as "0".
                 float.TryParse(resourceOutput.GetComponent<ResourceOutput>().count.text, out float money);
-                resourceOutput.count.text = MoneyConvertVoid(money);
+                resourceOutput.count.text = ConvertMoney(money);
                 if (gameObject.GetComponent<Score>())
                 {
                     gameObject.GetComponent<Score>().previouslyMoneyCount = -1;
@@ -35,24 +35,21 @@ namespace _Core.Scripts.UI
             }
         }
 
-        public string MoneyConvertVoid(float money)
+        public string ConvertMoney(float money)
         {
             float decimals = 0;
 
-            float votes = money;
-
-            float value = votes;
             // The number of decimal places grows with the value: 0.5 gives "1", 5 gives "5.0", 50
             // gives "50.00". Values above the last threshold keep 0 decimals.
-            if (value <= 1f) decimals = 0F;
-            else if (value <= 9f) decimals = 1F;
-            else if (value <= 99.9f) decimals = 2F;
-            else if (value <= 999.9f) decimals = 3F;
-            else if (value <= 9_999.9f) decimals = 4F;
-            else if (value <= 9_999_999.9f) decimals = 5F;
-            else if (value <= 999_999_999f) decimals = 6F;
-            else if (value <= 999_999_999_999f) decimals = 7F;
-            else if (value <= 999_999_999_999.9f) decimals = 8F;
+            if (money <= 1f) decimals = 0F;
+            else if (money <= 9f) decimals = 1F;
+            else if (money <= 99.9f) decimals = 2F;
+            else if (money <= 999.9f) decimals = 3F;
+            else if (money <= 9_999.9f) decimals = 4F;
+            else if (money <= 9_999_999.9f) decimals = 5F;
+            else if (money <= 999_999_999f) decimals = 6F;
+            else if (money <= 999_999_999_999f) decimals = 7F;
+            else if (money <= 999_999_999_999.9f) decimals = 8F;
 
             // Halves round away from zero, as the engine's runtime formats them.
             return System.Math.Round(money, (int)decimals, System.MidpointRounding.AwayFromZero).ToString("F" + decimals);
@@ -61,7 +58,7 @@ namespace _Core.Scripts.UI
         public void SetMoney(int money)
         {
             _money = money;
-            GetComponent<TMP_Text>().text = MoneyConvertVoid(money) + divideText;
+            GetComponent<TMP_Text>().text = ConvertMoney(money) + divideText;
         }
 
         /// <summary>
