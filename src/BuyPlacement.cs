@@ -26,7 +26,7 @@ public class BuyPlacement : MonoBehaviour
     [SerializeField] private int _localPrice;
     private bool _isBouyingAction;
     private Ref _ref;
-    private _Core.Scripts.UI.MoneyConverter _moneyConverter;
+    private MoneyConverter _moneyConverter;
     private bool _isWasReadyBefore;
     public bool isStop;
 
@@ -38,7 +38,7 @@ public class BuyPlacement : MonoBehaviour
         // after paying.
         transform.GetChild(7).gameObject.SetActive(false);
         _textPrice = GetComponentInChildren<BoxCollider>().GetComponentInChildren<TextMeshPro>();
-        _moneyConverter = FindObjectOfType<_Core.Scripts.UI.MoneyConverter>();
+        _moneyConverter = FindObjectOfType<MoneyConverter>();
         _ref = FindObjectOfType<Ref>();
         // Read before Start raises indexPlace, so this uses the serialized index, while dialogs
         // later get index + 1.
